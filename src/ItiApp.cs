@@ -226,7 +226,7 @@ namespace Seltelix
     private static string PrepareLogPath()
     {
         LogPath = Application.ExecutablePath;
-        int nIdx = LogPath.LastIndexOf('\\');
+        int nIdx = LogPath.LastIndexOf(Path.DirectorySeparatorChar);
         if (nIdx >= 0 && nIdx < (LogPath.Length - 1)) LogPath = LogPath.Substring(0, nIdx + 1);
         if(!Directory.Exists(LogPath))
         {
@@ -250,6 +250,8 @@ namespace Seltelix
       }
 
       // ファイル操作権限を取得する
+      try
+      {
       var workDir = new System.IO.DirectoryInfo(WorkPath);
       var workDirSecurity = workDir.GetAccessControl();
       workDirSecurity.AddAccessRule(
@@ -258,6 +260,11 @@ namespace Seltelix
           System.Security.AccessControl.FileSystemRights.FullControl,
             System.Security.AccessControl.AccessControlType.Allow));
       workDir.SetAccessControl(workDirSecurity);
+      }
+      catch (Exception e)
+      {
+        WriteBJYLogFile(e.ToString());
+      }
     }
 
     /// <summary>
@@ -1580,7 +1587,7 @@ namespace Seltelix
           {
             if (drwObj is ItiTableLink || drwObj is ItiLabelTable)
             {
-              (drwObj as ItiTableLink).BeginRow = nCurRowIdx;
+              (drwObj as ItiRectSet).BeginRow = nCurRowIdx;
             }
             else if (drwObj is ItiGroup)
             {
@@ -1588,7 +1595,7 @@ namespace Seltelix
               {
                 if (itigroup is ItiTableLink || itigroup is ItiLabelTable)
                 {
-                  (itigroup as ItiTableLink).BeginRow = nCurRowIdx;
+                  (itigroup as ItiRectSet).BeginRow = nCurRowIdx;
                 }
               }
             }
@@ -1647,7 +1654,7 @@ namespace Seltelix
     /// </summary>
     /// <param name="sender">object 型</param>
     /// <param name="e">FarPoint.Win.Spread.SheetViewEventArgs 型</param>
-    private static void SheetFormula_CellChanged(object sender, FarPoint.Win.Spread.SheetViewEventArgs e)
+    internal static void SheetFormula_CellChanged(object sender, FarPoint.Win.Spread.SheetViewEventArgs e)
     {
       if (e.Row < 0 || e.Column < 0)
       {

@@ -249,7 +249,7 @@ namespace Seltelix.MainClasses
             // number of steps away from a reference state.
             ItiApp.MainFrame.m_nUndoRedoCounter++;
 
-            FpSpread sheetForFormula;
+            SheetView sheetForFormula;
             if (ItiApp.IsProcessCommandLine)
                 sheetForFormula = ItiApp.fpSheetForFormula;
             else
@@ -521,7 +521,7 @@ namespace Seltelix.MainClasses
             // The counter still moves up as in Undo, although no redo step was written.
             ItiApp.MainFrame.m_nUndoRedoCounter++;
 
-            FpSpread sheetForFormula;
+            SheetView sheetForFormula;
             if (ItiApp.IsProcessCommandLine)
                 sheetForFormula = ItiApp.fpSheetForFormula;
             else
@@ -800,7 +800,7 @@ namespace Seltelix.MainClasses
             }
             ItiApp.MainFrame.m_nUndoRedoCounter = ItiApp.MainFrame.m_nUndoRedoCounter - 1;
 
-            FpSpread sheetForFormula;
+            SheetView sheetForFormula;
             if (ItiApp.IsProcessCommandLine)
                 sheetForFormula = ItiApp.fpSheetForFormula;
             else

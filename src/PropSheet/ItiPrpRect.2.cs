@@ -4,16 +4,8 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Seltelix.Objects;
-using Seltelix.dialogs;
-using Seltelix.Codes;
-using Seltelix.Codes.CheckCode;
-using Seltelix.Codes.QRCode;
-using Seltelix.Codes.NotePayCode;
 using Seltelix;
-using Itipro.extension;
 using Seltelix.MainClasses;
-using Seltelix.Excel;
-using Seltelix.SystemStypeObject;
 
 namespace Seltelix.PropSheet
 {
@@ -904,7 +896,7 @@ namespace Seltelix.PropSheet
             catch (Exception ex)
             {
                 // Errors go to the log only and the panel is left partly loaded.
-                ItiApp.WriteEVNETECLogFile(ex.ToString());
+                ItiApp.WriteBJYLogFile(ex.ToString());
             }
         }
 

@@ -3,11 +3,8 @@ using System.Drawing;
 using System.Reflection.Emit;
 using System.Windows.Forms;
 using FarPoint.Win.Spread;
-using Seltelix.Console;
 using Seltelix.Extension;
-using Seltelix.ItiFormulaCalculator;
 using Seltelix.MainClasses;
-using Seltelix.MainFrm;
 using Seltelix.Objects;
 using Seltelix.Properties;
 using Label = System.Windows.Forms.Label;
@@ -51,7 +48,7 @@ namespace Seltelix.PropSheet
                 {
                     // The undo snapshot is taken before any box changes, and it is skipped in the
                     // preview panel.
-                    var us = ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
+                    ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
                 }
 
                 var region = new Region();
@@ -108,7 +105,7 @@ namespace Seltelix.PropSheet
             {
                 if ((!ItiApp.IsPreviewObjectPanel))
                 {
-                    var us = ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
+                    ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
                 }
 
                 var region = new Region();
@@ -161,7 +158,7 @@ namespace Seltelix.PropSheet
             {
                 if ((!ItiApp.IsPreviewObjectPanel))
                 {
-                    var us = ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
+                    ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
                 }
 
                 var region = new Region();
@@ -202,7 +199,7 @@ namespace Seltelix.PropSheet
             {
                 if ((!ItiApp.IsPreviewObjectPanel))
                 {
-                    var us = ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
+                    ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
                 }
                 var region = new Region();
                 foreach (var rect in m_itiListRect)
@@ -768,7 +765,7 @@ namespace Seltelix.PropSheet
             {
                 if ((!ItiApp.IsPreviewObjectPanel))
                 {
-                    var us = ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
+                    ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
                 }
                 var region = new Region();
                 foreach (var rect in m_itiListRect)
@@ -803,7 +800,7 @@ namespace Seltelix.PropSheet
             {
                 if ((!ItiApp.IsPreviewObjectPanel))
                 {
-                    var us = ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
+                    ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
                 }
                 var region = new Region();
                 foreach (var rect in m_itiListRect)

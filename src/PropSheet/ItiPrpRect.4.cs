@@ -1,9 +1,6 @@
 namespace Seltelix.PropSheet
 {
     using FarPoint.Win.Spread;
-    using Itipro;
-    using Itipro.Dialogs;
-    using Itipro.Extension;
     using Seltelix;
     using Seltelix.MainClasses;
     using Seltelix.Objects;
@@ -267,7 +264,7 @@ namespace Seltelix.PropSheet
             }
             catch (Exception exception)
             {
-                ItiApp.WriteEVNETECLogFile(exception.ToString());
+                ItiApp.WriteBJYLogFile(exception.ToString());
             }
         }
 
@@ -673,7 +670,7 @@ namespace Seltelix.PropSheet
                 }
                 catch (Exception ex)
                 {
-                    ItiApp.WriteEVNETECLogFile(ex.ToString());
+                    ItiApp.WriteBJYLogFile(ex.ToString());
                 }
             }
             else
@@ -954,6 +951,5 @@ namespace Seltelix.PropSheet
         }
         #endregion
 
-        public bool IsLoading { get; set; }
     }
 }

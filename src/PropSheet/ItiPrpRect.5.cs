@@ -8,7 +8,6 @@ using Seltelix.Objects;
 using System.Drawing;
 using System.Globalization;
 using System.Drawing.Drawing2D;
-using Seltelix.Dialogs;
 
 namespace Seltelix.PropSheet
 {
@@ -34,21 +33,11 @@ namespace Seltelix.PropSheet
         /// </summary>
         private bool bIsChanged;
 
-        /// <summary>
-        /// Only the index of the first match is used. A typed '+' (1) becomes '(', a typed ')' (2)
-        /// becomes '*', and a typed '-' (4) becomes ')'. '(' (0) stays '(', and '*' (7) and '/'
-        /// (10) fall outside every branch and stay as typed.
-        /// </summary>
-        private string strD8Express = "(+)(-)(*)(/)";
 
         #endregion
 
         #region Load/Unload event handlers.
 
-        /// <summary>
-        /// Static, so the value is shared by every instance of this panel.
-        /// </summary>
-        public static bool m_bInputSettle = false;
 
         /// <summary>
         /// While true, every change handler returns at once. This lets the loaders fill the
@@ -750,7 +739,7 @@ namespace Seltelix.PropSheet
                     // though Formula is what was compared.
                     txtFormula.Text = m_itiListRect[0].FormulaText;
 
-                    txtFormula.Text = NomalizeFormula(txtFormula.Text);
+                    txtFormula.Text = NomalizeFormula(txtFormula.Text, false);
 
                 }
                 else

@@ -4,13 +4,10 @@ using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 
-using MagicLibrary;
 
 using FarPoint.Win.Spread;
 
 using Seltelix.Objects;
-using Seltelix.Dialogs;
-using Seltelix.Resources;
 using Seltelix.MainClasses;
 using Seltelix.Properties;
 

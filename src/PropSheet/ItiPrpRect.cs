@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Seltelix;
 using Seltelix.Objects;
-using Seltelix.Calcu;
 
 namespace Seltelix.PropSheet
 {

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace Seltelix.Extension
+{
+    /// <summary>
+    /// プロパティシートのテキストボックス
+    /// </summary>
+    public class TextBoxEx : TextBox
+    {
+    }
+}

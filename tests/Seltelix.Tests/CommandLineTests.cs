@@ -1,0 +1,119 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Seltelix.Objects;
+using Xunit;
+
+namespace Seltelix.Tests
+{
+    /// <summary>
+    /// Runs the program as its users run it, on the PDF printer of CUPS-PDF.
+    /// </summary>
+    [Collection("UI")]
+    public class CommandLineTests
+    {
+        private static readonly string s_strExe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Seltelix.exe");
+
+        private static string PdfDir
+        {
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF"); }
+        }
+
+        private static int Run(string strWorkDir, params string[] args)
+        {
+            var info = new ProcessStartInfo("mono", "\"" + s_strExe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
+            {
+                UseShellExecute = false,
+                WorkingDirectory = strWorkDir,
+                RedirectStandardError = true,
+            };
+            info.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (Process process = Process.Start(info))
+            {
+                string strError = process.StandardError.ReadToEnd();
+                Assert.True(process.WaitForExit(120000), "the program did not end");
+                Assert.True(strError == "", strError);
+                return process.ExitCode;
+            }
+        }
+
+        /// <summary>
+        /// A one-page label: a background, a text object linked to field 1, one linked to field 2,
+        /// a formula object and an object that is not printed.
+        /// </summary>
+        private static string MakeLabel(string strDir)
+        {
+            var doc = new Iti6Document();
+            ItiDocument page = doc.TabDocument;
+            page.BackgroundImage = LabelBuilder.Background(Color.White, 600, 400);
+            var name = LabelBuilder.Rect("Name", "", new RectangleF(20, 20, 500, 60), 1);
+            name.TableFieldIndex = 1;
+            var price = LabelBuilder.Rect("Price", "", new RectangleF(20, 100, 300, 60), 2);
+            price.TableFieldIndex = 2;
+            var total = LabelBuilder.Rect("Total", "", new RectangleF(20, 180, 300, 60), 3);
+            total.FormulaText = "\"Price\"*2";
+            total.Formula = "n2*2&''";
+            var hidden = LabelBuilder.Rect("Hidden", "NOTPRINTED", new RectangleF(20, 260, 300, 60), 4);
+            hidden.IsPrinted = false;
+            page.m_listObjects.AddRange(new ItiDrawObject[] { name, price, total, hidden });
+            page.m_itiTable.m_sheet = LabelBuilder.Table(new[] { "old", "0" });
+            string strLabel = Path.Combine(strDir, "label.tp6");
+            LabelBuilder.Save(doc, strLabel);
+            return strLabel;
+        }
+
+        private static string[] WaitForPdfs(DateTime since, int nCount)
+        {
+            for (int i = 0; i < 240; i++)
+            {
+                string[] pdfs = Directory.Exists(PdfDir)
+                    ? Directory.GetFiles(PdfDir, "*.pdf").Where(f => File.GetLastWriteTimeUtc(f) >= since).OrderBy(f => File.GetLastWriteTimeUtc(f)).ToArray()
+                    : new string[0];
+                if (pdfs.Length >= nCount)
+                {
+                    Thread.Sleep(1000);
+                    return pdfs;
+                }
+                Thread.Sleep(500);
+            }
+            return new string[0];
+        }
+
+        private static string PdfText(string strPdf)
+        {
+            var info = new ProcessStartInfo("pdftotext", "\"" + strPdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process process = Process.Start(info))
+            {
+                string s = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return s;
+            }
+        }
+
+        [Fact]
+        public void PrintsOnePagePerRowWithTheRowsFields()
+        {
+            string strDir = LabelBuilder.TempDir();
+            string strLabel = MakeLabel(strDir);
+            string strCsv = Path.Combine(strDir, "data.csv");
+            File.WriteAllText(strCsv, "Apple,120\r\n\"Banana, ripe\",80\r\nCherry,300\r\n", new UTF8Encoding(false));
+            DateTime since = DateTime.UtcNow.AddSeconds(-1);
+
+            Run(strDir, "-i", strLabel, "-d", strCsv, "-r", "1-3", "-p", "PDF");
+
+            string[] pdfs = WaitForPdfs(since, 1);
+            Assert.NotEmpty(pdfs);
+            string strText = string.Join("\f", pdfs.Select(PdfText));
+            Assert.Contains("Apple", strText);
+            Assert.Contains("Banana, ripe", strText);
+            Assert.Contains("Cherry", strText);
+            Assert.Contains("600", strText);
+            Assert.DoesNotContain("NOTPRINTED", strText);
+            Assert.DoesNotContain("old", strText);
+        }
+    }
+}
