@@ -103,6 +103,7 @@ namespace Seltelix
             m_workspace.MouseDoubleClick += workspace_MouseDoubleClick;
             m_workspace.Controls.Add(m_textEditor);
             m_panelScroll.Controls.Add(m_workspace);
+            m_panelScroll.MouseDown += (s, e) => workspace_MouseDown(s, new MouseEventArgs(e.Button, e.Clicks, -1, -1, e.Delta));
 
             Controls.Add(m_panelScroll);
             Controls.Add(m_spread);
@@ -194,7 +195,7 @@ namespace Seltelix
             m_prpRect = new ItiPrpRect();
             TabControl fix = m_fixSubTab.PropertyContainer;
             fix.Dock = DockStyle.Top;
-            fix.Height = 190;
+            fix.Height = 215;
             TabControl rect = m_prpRect.PropertyContainer;
             rect.Dock = DockStyle.Fill;
             m_panelProperty.Controls.Add(rect);
@@ -412,6 +413,7 @@ namespace Seltelix
         /// </summary>
         internal void workspace_MouseDown(object sender, MouseEventArgs e)
         {
+            m_workspace.Focus();
             if (m_textEditor.State == EDITOR_STATE.EDITING)
             {
                 m_textEditor.State = EDITOR_STATE.HIDE;
@@ -669,6 +671,7 @@ namespace Seltelix
             {
                 DoubleBuffered = true;
                 ResizeRedraw = true;
+                SetStyle(ControlStyles.Selectable, true);
             }
         }
     }

@@ -266,7 +266,8 @@ namespace Seltelix.Objects
 
         public int[] IsSameFontFormat()
         {
-            return ItiRect.SameFontFormat(GetRuns());
+            List<ItiTextRun> runs = GetRuns();
+            return ItiRect.SameFontFormat(runs.Count > 0 ? runs : new List<ItiTextRun> { FirstRun() });
         }
 
         public Padding GetMargin()

@@ -614,27 +614,30 @@ namespace Seltelix.Objects
         }
 
         /// <summary>
-        /// 並びのフォントがそろっているか: [0]名前 [1]サイズ [2]色 [3]太字 [4]斜体 [5]下線
-        /// [6]取り消し線 [7]未使用。そろっていれば 1、混在なら -1。
+        /// 並びのフォントがそろっているか: [0]名前 [1]サイズ [2]色 (そろっていれば 1、混在なら -1)、
+        /// [3]太字 [4]斜体 [5]下線 [6]取り消し線 (すべてにあれば 1、どれにもなければ 0、混在なら
+        /// -1)、[7]未使用。
         /// </summary>
         public int[] IsSameFontFormat()
         {
-            return SameFontFormat(m_listRuns);
+            return SameFontFormat(m_listRuns.Count > 0 ? m_listRuns : new List<ItiTextRun> { FirstRun });
         }
 
         internal static int[] SameFontFormat(List<ItiTextRun> runs)
         {
-            var result = new int[] { 1, 1, 1, 1, 1, 1, 1, 1 };
+            var result = new int[] { 1, 1, 1, 0, 0, 0, 0, 1 };
+            FontStyle[] styles = { FontStyle.Bold, FontStyle.Italic, FontStyle.Underline, FontStyle.Strikeout };
+            for (int n = 0; n < styles.Length; n++)
+            {
+                int nWith = runs.Count(run => (run.m_style & styles[n]) != 0);
+                result[3 + n] = nWith == 0 ? 0 : (nWith == runs.Count ? 1 : -1);
+            }
             for (int i = 1; i < runs.Count; i++)
             {
                 ItiTextRun a = runs[i - 1], b = runs[i];
                 if (a.m_strFontName != b.m_strFontName) result[0] = -1;
                 if (a.m_fSize != b.m_fSize) result[1] = -1;
                 if (a.m_color.ToArgb() != b.m_color.ToArgb()) result[2] = -1;
-                if ((a.m_style & FontStyle.Bold) != (b.m_style & FontStyle.Bold)) result[3] = -1;
-                if ((a.m_style & FontStyle.Italic) != (b.m_style & FontStyle.Italic)) result[4] = -1;
-                if ((a.m_style & FontStyle.Underline) != (b.m_style & FontStyle.Underline)) result[5] = -1;
-                if ((a.m_style & FontStyle.Strikeout) != (b.m_style & FontStyle.Strikeout)) result[6] = -1;
             }
             return result;
         }

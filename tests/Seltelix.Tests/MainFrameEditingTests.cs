@@ -1,0 +1,182 @@
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FarPoint.Win.Spread;
+using Seltelix.Objects;
+using Xunit;
+
+namespace Seltelix.Tests
+{
+    /// <summary>
+    /// The second part of the main window: in-place editing, formulas, the table panel.
+    /// </summary>
+    [Collection("UI")]
+    public class MainFrameEditingTests
+    {
+        private static Iti6Document Label()
+        {
+            var doc = new Iti6Document { m_enumUnit = ItiUnit.Pixel };
+            ItiDocument page = doc.TabDocument;
+            page.BackgroundImage = LabelBuilder.Background(Color.White);
+            page.m_listObjects.Add(LabelBuilder.Rect("Rect1", "5", new RectangleF(10, 10, 120, 40), 1));
+            page.m_listObjects.Add(LabelBuilder.Rect("Rect2", "7", new RectangleF(10, 60, 120, 40), 2));
+            page.m_listObjects.Add(LabelBuilder.Rect("Sum", "", new RectangleF(10, 110, 120, 40), 3));
+            ItiRect linked = LabelBuilder.Rect("Linked", "", new RectangleF(200, 10, 120, 40), 4);
+            linked.TableFieldIndex = 1;
+            page.m_listObjects.Add(linked);
+            page.m_itiTable.m_sheet = LabelBuilder.Table(new[] { "alpha" }, new[] { "beta" }, new[] { "gamma" });
+            return doc;
+        }
+
+        private static ItiRect Rect(MainFrame frame, string strName)
+        {
+            return frame.Document.m_listObjects.OfType<ItiRect>().First(r => r.Name == strName);
+        }
+
+        [Fact]
+        public void EditingInPlaceAndBoldingASelectedWordKeepsTheRun()
+        {
+            MainFrame frame = WindowHelper.Open(Label());
+            try
+            {
+                frame.workspace_MouseDoubleClick(frame.Workspace, new MouseEventArgs(MouseButtons.Left, 2, 20, 20, 0));
+                ItiEditBox editor = frame.TextEditor;
+                Assert.Equal(EDITOR_STATE.EDITING, editor.State);
+                editor.SelectedText = " apples";
+                editor.Select(2, 6);
+                WindowHelper.Find<CheckBox>(frame, "checkBoxFontBold").Checked = true;
+                editor.State = EDITOR_STATE.HIDE;
+
+                ItiRect rect = Rect(frame, "Rect1");
+                Assert.Equal("5 apples", rect.Text);
+                Assert.Equal(new[] { "5 ", "apples" }, rect.m_listRuns.Select(run => run.m_strText));
+                Assert.Equal(FontStyle.Regular, rect.m_listRuns[0].m_style);
+                Assert.Equal(FontStyle.Bold, rect.m_listRuns[1].m_style);
+                Assert.Equal(-1, rect.IsSameFontFormat()[3]);
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+
+        /// <summary>
+        /// Builds a formula on the formula tab from the object list and the keypad, and settles it.
+        /// </summary>
+        private static void EnterFormula(MainFrame frame, string strFirst, string strKey, string strSecond)
+        {
+            WindowHelper.Click(frame, new PointF(20, 120));
+            WindowHelper.Find<CheckBox>(frame, "chk_edit_formula").Checked = true;
+            var list = WindowHelper.Find<ListBox>(frame, "lstRectObject");
+            list.SelectedIndex = list.Items.Cast<string>().ToList().FindIndex(item => item.StartsWith(strFirst + " ="));
+            WindowHelper.Raise(list, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0));
+            WindowHelper.Raise(WindowHelper.Find<Button>(frame, strKey), "OnClick", System.EventArgs.Empty);
+            list.SelectedIndex = list.Items.Cast<string>().ToList().FindIndex(item => item.StartsWith(strSecond + " ="));
+            WindowHelper.Raise(list, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0));
+            WindowHelper.Raise(WindowHelper.Find<Button>(frame, "btnSettle"), "OnClick", System.EventArgs.Empty);
+        }
+
+        [Fact]
+        public void AFormulaSummingTwoObjectsShowsTheirSum()
+        {
+            MainFrame frame = WindowHelper.Open(Label());
+            try
+            {
+                EnterFormula(frame, "Rect1", "btnPlus", "Rect2");
+
+                ItiRect sum = Rect(frame, "Sum");
+                Assert.Equal("\"Rect1\"+\"Rect2\"", sum.FormulaText);
+                Assert.Equal("12", sum.Text);
+
+                Rect(frame, "Rect1").UserText = "10";
+                Assert.Equal("17", sum.Text);
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+
+        [Fact]
+        public void ADivisionByZeroShowsNothing()
+        {
+            Iti6Document doc = Label();
+            ((ItiRect)doc.TabDocument.m_listObjects[1]).UserText = "0";
+            MainFrame frame = WindowHelper.Open(doc);
+            try
+            {
+                EnterFormula(frame, "Rect1", "btnDivide", "Rect2");
+                Assert.Equal("", Rect(frame, "Sum").Text);
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+
+        [Theory]
+        [InlineData("12+", "*", "12*")]
+        [InlineData("\"Rect1\"/", "-", "\"Rect1\"-")]
+        [InlineData("(12", ")", "(12)")]
+        [InlineData("12", ")", "12")]
+        [InlineData("12+", ")", "12+")]
+        [InlineData("", "+", "")]
+        public void FormulaInputRulesReplaceAnOperatorAndCloseOnlyAnOpenBracket(string strFormula, string strInput, string strExpected)
+        {
+            MainFrame frame = WindowHelper.Open(Label());
+            try
+            {
+                MethodInfo add = typeof(Seltelix.PropSheet.ItiPrpRect).GetMethod("AddStringInEquation", BindingFlags.Instance | BindingFlags.NonPublic);
+                Assert.Equal(strExpected, add.Invoke(frame.RectSheet, new object[] { strFormula, strInput }));
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+
+        [Fact]
+        public void ClickingADataRowShowsItsFieldInALinkedObject()
+        {
+            MainFrame frame = WindowHelper.Open(Label());
+            try
+            {
+                FpSpread spread = frame.GetSpread();
+                Assert.Equal("alpha", Rect(frame, "Linked").Text);
+                var pt = new Point(60, 3 * 20 + 5);
+                WindowHelper.Raise(spread, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0));
+                WindowHelper.Raise(spread, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0));
+                Assert.Equal(2, spread.ActiveSheet.ActiveRowIndex);
+                Assert.Equal("gamma", Rect(frame, "Linked").Text);
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+
+        [Fact]
+        public void EnterInAnEditedDataCellStoresTheText()
+        {
+            MainFrame frame = WindowHelper.Open(Label());
+            try
+            {
+                FpSpread spread = frame.GetSpread();
+                spread.ActiveSheet.SetActiveCell(0, 1, true);
+                Assert.True(spread.StartCellEditing());
+                Assert.IsType<CustomCellEditControl>(spread.EditingControl);
+                spread.EditingControl.Text = "omega";
+                Assert.True(spread.ProcessInputKey(Keys.Enter));
+
+                Assert.False(spread.IsEditing);
+                Assert.Equal("omega", spread.ActiveSheet.GetValue(0, 1));
+                Assert.Equal("omega", Rect(frame, "Linked").Text);
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+    }
+}
