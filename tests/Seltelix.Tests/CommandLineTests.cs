@@ -115,5 +115,50 @@ namespace Seltelix.Tests
             Assert.DoesNotContain("NOTPRINTED", strText);
             Assert.DoesNotContain("old", strText);
         }
+
+        [Fact]
+        public void RowRangesChooseTheRowsPrinted()
+        {
+            string strDir = LabelBuilder.TempDir();
+            string strLabel = MakeLabel(strDir);
+            string strCsv = Path.Combine(strDir, "data.csv");
+            File.WriteAllText(strCsv, "Row1,1\r\nRow2,2\r\nRow3,3\r\nRow4,4\r\n", new UTF8Encoding(false));
+            DateTime since = DateTime.UtcNow.AddSeconds(-1);
+
+            Run(strDir, "-i", strLabel, "-d", strCsv, "-r", "1,3-4", "-p", "PDF");
+
+            string strText = string.Join("\f", WaitForPdfs(since, 1).Select(PdfText));
+            Assert.Contains("Row1", strText);
+            Assert.DoesNotContain("Row2", strText);
+            Assert.Contains("Row3", strText);
+            Assert.Contains("Row4", strText);
+        }
+
+        [Fact]
+        public void PagesAfterALabelTableArePrintedToo()
+        {
+            string strDir = LabelBuilder.TempDir();
+            var doc = new Iti6Document();
+            doc.TabDocument.BackgroundImage = LabelBuilder.Background(Color.White, 600, 400);
+            var table = new ItiLabelTable(1, 2, new RectangleF(10, 10, 400, 60));
+            ItiRect cell = LabelBuilder.Rect("Cell", "", new RectangleF(20, 20, 150, 40), 1);
+            cell.TableFieldIndex = 1;
+            table.AddRect(cell);
+            doc.TabDocument.m_listObjects.Add(table);
+            doc.TabDocument.m_itiTable.m_sheet = LabelBuilder.Table(new[] { "First" }, new[] { "Second" });
+            var page2 = new ItiDocument { BackgroundImage = LabelBuilder.Background(Color.White, 600, 400) };
+            page2.m_listObjects.Add(LabelBuilder.Rect("Text", "PageTwo", new RectangleF(20, 20, 300, 40), 1));
+            doc.CurrentPage = 1;
+            doc.TabDocument = page2;
+            string strLabel = Path.Combine(strDir, "label.tp6");
+            LabelBuilder.Save(doc, strLabel);
+            DateTime since = DateTime.UtcNow.AddSeconds(-1);
+
+            Run(strDir, "-i", strLabel, "-t", "1,2", "-p", "PDF");
+
+            string strText = string.Join("\f", WaitForPdfs(since, 2).Select(PdfText));
+            Assert.Contains("First", strText);
+            Assert.Contains("PageTwo", strText);
+        }
     }
 }
