@@ -178,5 +178,53 @@ namespace Seltelix.Tests
                 WindowHelper.Close(frame);
             }
         }
+
+        [Fact]
+        public void ClickingAnObjectWhileTheFormulaTabWaitsPutsItsNameInTheFormula()
+        {
+            MainFrame frame = WindowHelper.Open(Label());
+            try
+            {
+                WindowHelper.Click(frame, new PointF(20, 120));
+                WindowHelper.Find<CheckBox>(frame, "chk_edit_formula").Checked = true;
+                WindowHelper.Click(frame, new PointF(20, 70));
+
+                Assert.Equal("\"Rect2\"", WindowHelper.Find<TextBox>(frame, "txtFormula").Text);
+                Assert.Equal(new ItiDrawObject[] { Rect(frame, "Sum") }, frame.View.SelctedObjectAll);
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+
+        [Fact]
+        public void DoubleClickingALabelTableEditsItsCellsUntilAClickOutside()
+        {
+            Iti6Document doc = Label();
+            var table = new ItiLabelTable(1, 1, new RectangleF(200, 150, 150, 100));
+            table.AddRect(LabelBuilder.Rect("Cell", "cell", new RectangleF(210, 160, 100, 30), 5));
+            doc.TabDocument.m_listObjects.Add(table);
+            MainFrame frame = WindowHelper.Open(doc);
+            try
+            {
+                frame.workspace_MouseDoubleClick(frame.Workspace, new MouseEventArgs(MouseButtons.Left, 2, 340, 240, 0));
+                Assert.NotNull(frame.ForcedEdit_LabelTable);
+                Assert.Equal(ItiLabelTable.ItiLabelTableState.EDITING, frame.ForcedEdit_LabelTable._state);
+
+                WindowHelper.Click(frame, new PointF(220, 170));
+                Assert.Equal("Cell", frame.View.SelctedObjectAll[0].Name);
+                Assert.False(WindowHelper.Find<TextBox>(frame, "txt_name").Enabled);
+                Assert.Empty(WindowHelper.Find<ListBox>(frame, "lstRectObject").Items);
+
+                WindowHelper.Click(frame, new PointF(390, 290));
+                Assert.Null(frame.ForcedEdit_LabelTable);
+                Assert.DoesNotContain(frame.Document.m_listObjects, obj => obj.Name == "Cell");
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
     }
 }
