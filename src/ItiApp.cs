@@ -252,14 +252,14 @@ namespace Seltelix
       // ファイル操作権限を取得する
       try
       {
-      var workDir = new System.IO.DirectoryInfo(WorkPath);
-      var workDirSecurity = workDir.GetAccessControl();
-      workDirSecurity.AddAccessRule(
-      new System.Security.AccessControl.FileSystemAccessRule(
-        System.Environment.UserDomainName + "\\" + System.Environment.UserName,
-          System.Security.AccessControl.FileSystemRights.FullControl,
-            System.Security.AccessControl.AccessControlType.Allow));
-      workDir.SetAccessControl(workDirSecurity);
+        var workDir = new System.IO.DirectoryInfo(WorkPath);
+        var workDirSecurity = workDir.GetAccessControl();
+        workDirSecurity.AddAccessRule(
+        new System.Security.AccessControl.FileSystemAccessRule(
+          System.Environment.UserDomainName + "\\" + System.Environment.UserName,
+            System.Security.AccessControl.FileSystemRights.FullControl,
+              System.Security.AccessControl.AccessControlType.Allow));
+        workDir.SetAccessControl(workDirSecurity);
       }
       catch (Exception e)
       {
@@ -273,8 +273,8 @@ namespace Seltelix
     [STAThread]
     private static void Main()
     {
-      PrepaireWorkPath();
       PrepareLogPath();
+      PrepaireWorkPath();
       ItiRect.LoadDateTimeFormatList(0, "");
 
       //コマンドライン引数の処理 

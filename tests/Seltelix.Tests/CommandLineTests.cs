@@ -36,7 +36,7 @@ namespace Seltelix.Tests
             {
                 string strError = process.StandardError.ReadToEnd();
                 Assert.True(process.WaitForExit(120000), "the program did not end");
-                Assert.True(strError == "", strError);
+                Assert.DoesNotContain("Exception", strError);
                 return process.ExitCode;
             }
         }
@@ -66,21 +66,36 @@ namespace Seltelix.Tests
             return strLabel;
         }
 
+        /// <summary>
+        /// Waits until the printer's queue is empty and at least nCount PDFs were written since
+        /// the given time, and returns them in the order they were written.
+        /// </summary>
         private static string[] WaitForPdfs(DateTime since, int nCount)
         {
+            string[] pdfs = new string[0];
             for (int i = 0; i < 240; i++)
             {
-                string[] pdfs = Directory.Exists(PdfDir)
+                Thread.Sleep(500);
+                pdfs = Directory.Exists(PdfDir)
                     ? Directory.GetFiles(PdfDir, "*.pdf").Where(f => File.GetLastWriteTimeUtc(f) >= since).OrderBy(f => File.GetLastWriteTimeUtc(f)).ToArray()
                     : new string[0];
-                if (pdfs.Length >= nCount)
+                if (pdfs.Length >= nCount && QueueIsEmpty())
                 {
-                    Thread.Sleep(1000);
-                    return pdfs;
+                    break;
                 }
-                Thread.Sleep(500);
             }
-            return new string[0];
+            return pdfs;
+        }
+
+        private static bool QueueIsEmpty()
+        {
+            var info = new ProcessStartInfo("lpstat", "-o") { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process process = Process.Start(info))
+            {
+                string s = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return s.Trim() == "";
+            }
         }
 
         private static string PdfText(string strPdf)

@@ -122,6 +122,33 @@ namespace Seltelix.Tests
         }
 
         [Fact]
+        public void UndoOfAChangeOnAnotherTabSelectsThatTab()
+        {
+            MainFrame frame = WindowHelper.Open(TwoPageLabel());
+            try
+            {
+                frame.tabControl.SelectedIndex = 1;
+                Application.DoEvents();
+                WindowHelper.Click(frame, new PointF(210, 210));
+                WindowHelper.Find<CheckBox>(frame, "checkBoxFontBold").Checked = true;
+                frame.tabControl.SelectedIndex = 0;
+                Application.DoEvents();
+
+                frame.menuEditUndo_Click(null, System.EventArgs.Empty);
+
+                Assert.Equal(1, frame.tabControl.SelectedIndex);
+                Assert.Equal("Rect3", RectAt(frame, 0).Name);
+                Assert.Equal(FontStyle.Regular, RectAt(frame, 0).GetFirstFontStyle());
+                Assert.Equal(0, ItiUndoRedoAction.UndoCount);
+                Assert.Equal(1, ItiUndoRedoAction.RedoCount);
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+
+        [Fact]
         public void SheetsShowMixedValuesBlankAndLockedObjectsFixed()
         {
             Iti6Document doc = TwoPageLabel();
