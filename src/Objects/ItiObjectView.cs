@@ -316,6 +316,7 @@ namespace Seltelix.Objects
             System.Windows.Forms.Padding margin = rect.GetMargin();
             var rcText = new RectangleF(rcLocal.X + margin.Left, rcLocal.Y + margin.Top,
                 Math.Max(1, rcLocal.Width - margin.Horizontal), Math.Max(1, rcLocal.Height - margin.Vertical));
+            g.SetClip(rcLocal, CombineMode.Intersect);
             DrawText(g, rect, rcText);
             g.Restore(state);
         }

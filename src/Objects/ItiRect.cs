@@ -411,6 +411,7 @@ namespace Seltelix.Objects
             get { return m_strFormula; }
             set
             {
+                string strOld = m_strFormula;
                 m_strFormula = value ?? "";
                 string strBody = m_strFormula.EndsWith("&''") ? m_strFormula.Substring(0, m_strFormula.Length - 3) : m_strFormula;
                 m_bIsNumber = strBody.IndexOf('&') < 0;
@@ -419,7 +420,16 @@ namespace Seltelix.Objects
                     m_strNumerical = "";
                     m_strTextFormat = "";
                 }
-                Refresh();
+                try
+                {
+                    Refresh();
+                }
+                catch (ArgumentException)
+                {
+                    // 計算できない数式は残さない
+                    Formula = strOld;
+                    throw;
+                }
             }
         }
 

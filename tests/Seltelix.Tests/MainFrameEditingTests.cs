@@ -226,5 +226,40 @@ namespace Seltelix.Tests
                 WindowHelper.Close(frame);
             }
         }
+
+        [Fact]
+        public void AFormulaTheSheetCannotComputeIsRefusedWithAMessage()
+        {
+            MainFrame frame = WindowHelper.Open(Label());
+            try
+            {
+                WindowHelper.Click(frame, new PointF(20, 120));
+                WindowHelper.Find<CheckBox>(frame, "chk_edit_formula").Checked = true;
+                WindowHelper.Find<TextBox>(frame, "txtFormula").Text = "\"Rect1\"+*";
+                string strDialog = null;
+                var timer = new Timer { Interval = 300 };
+                timer.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                    if (dialog != null)
+                    {
+                        timer.Stop();
+                        strDialog = dialog.Text;
+                        dialog.Close();
+                    }
+                };
+                timer.Start();
+                WindowHelper.Raise(WindowHelper.Find<Button>(frame, "btnSettle"), "OnClick", System.EventArgs.Empty);
+                timer.Dispose();
+
+                Assert.NotNull(strDialog);
+                Assert.Equal("", Rect(frame, "Sum").Formula);
+                Assert.Equal(ItiRectTextMode.Text, Rect(frame, "Sum").TextMode);
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
     }
 }
