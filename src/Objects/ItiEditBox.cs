@@ -55,6 +55,7 @@ namespace Seltelix.Objects
             RectangleF rc = rect.Region;
             Bounds = new Rectangle((int)rc.X, (int)rc.Y, Math.Max(20, (int)rc.Width), Math.Max(20, (int)rc.Height));
             Clear();
+            Font = new Font(string.IsNullOrEmpty(rect.GetFirstFontName()) ? ItiRegistry.AutoValue.FontName : rect.GetFirstFontName(), rect.GetFirstFontSize(), rect.GetFirstFontStyle());
             foreach (ItiTextRun run in rect.m_listRuns)
             {
                 Select(TextLength, 0);
