@@ -107,7 +107,7 @@ namespace Seltelix.Objects
         private void ChangeSelectionFont(Func<Font, Font> change, Color? color)
         {
             int nStart = SelectionStart, nLength = SelectionLength;
-            if (nLength == 0)
+            if (nLength == 0 || SelectionFonts().TrueForAll(f => f.Equals(SelectionFont)))
             {
                 SelectionFont = change(SelectionFont ?? Font);
                 if (color.HasValue)
