@@ -102,7 +102,7 @@ namespace Seltelix.Objects
             ListDateTimeFormat = new List<string>
             {
                 "yyyy/MM/dd", "yyyy年MM月dd日", "yyyy年M月d日", "yy/MM/dd", "MM/dd", "M月d日",
-                "ggee年M月d日", "eeee年MM月dd日", "yyyy", "yy", "ee", "MM", "dd", "ddd"
+                "ggee年M月d日", "eeee年MM月dd日", "yyyy", "yy", "y", "ee", "MM", "dd", "ddd"
             };
             if (!string.IsNullOrEmpty(strExtra))
             {
