@@ -17,6 +17,14 @@ namespace Seltelix
         }
 
         /// <summary>
+        /// Enter と Tab は表の操作に渡すため、フォーカスの移動に使わない
+        /// </summary>
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return keyData == Keys.Enter || keyData == Keys.Tab || base.IsInputKey(keyData);
+        }
+
+        /// <summary>
         /// Enter で文字をセルに保存して編集を終える
         /// </summary>
         public void EditKeyDown(object sender, KeyEventArgs e)
