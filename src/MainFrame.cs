@@ -177,14 +177,6 @@ namespace Seltelix
         {
             get { return m_prpRect; }
         }
-
-        /// <summary>
-        /// サイズと位置のシート
-        /// </summary>
-        internal ItiFixSubTab SizeSheet
-        {
-            get { return m_fixSubTab; }
-        }
         #endregion
 
         #region Open

@@ -14,23 +14,13 @@ namespace Seltelix.Objects
         public string lfFaceName = "";
 
         /// <summary>
-        /// 高さ (ポイント)
-        /// </summary>
-        public float lfHeight;
-
-        /// <summary>
-        /// スタイル
-        /// </summary>
-        public FontStyle lfStyle;
-
-        /// <summary>
         /// フォントを作り、実際に使われる書体名を取る
         /// </summary>
         public static ItiFont CreateItiFont(string strFontName, float fSize, FontStyle style)
         {
             using (var font = new Font(strFontName, fSize, style))
             {
-                return new ItiFont { lfFaceName = font.Name, lfHeight = font.Size, lfStyle = font.Style };
+                return new ItiFont { lfFaceName = font.Name };
             }
         }
     }

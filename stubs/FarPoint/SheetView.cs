@@ -74,8 +74,6 @@ namespace FarPoint.Win.Spread
             ActiveRowIndex = 0;
         }
 
-        public string SheetName { get; set; }
-
         public int RowCount
         {
             get { return m_nRowCount; }
@@ -466,12 +464,6 @@ namespace FarPoint.Win.Spread
             set { m_sheet.SetValue(Row, Column, value); }
         }
 
-        public string Text
-        {
-            get { return Convert.ToString(Value); }
-            set { Value = value; }
-        }
-
         /// <summary>
         /// The cell's formula; setting text that is no formula throws ArgumentException.
         /// </summary>
@@ -510,11 +502,6 @@ namespace FarPoint.Win.Spread
         internal Columns(SheetView sheet)
         {
             m_sheet = sheet;
-        }
-
-        public int Count
-        {
-            get { return m_sheet.ColumnCount; }
         }
 
         public Column Get(int nColumn)

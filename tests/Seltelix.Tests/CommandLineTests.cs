@@ -89,18 +89,20 @@ namespace Seltelix.Tests
 
         private static bool QueueIsEmpty()
         {
-            var info = new ProcessStartInfo("lpstat", "-o") { UseShellExecute = false, RedirectStandardOutput = true };
-            using (Process process = Process.Start(info))
-            {
-                string s = process.StandardOutput.ReadToEnd();
-                process.WaitForExit();
-                return s.Trim() == "";
-            }
+            return Output("lpstat", "-o").Trim() == "";
         }
 
         private static string PdfText(string strPdf)
         {
-            var info = new ProcessStartInfo("pdftotext", "\"" + strPdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true };
+            return Output("pdftotext", "\"" + strPdf + "\" -");
+        }
+
+        /// <summary>
+        /// What a command prints on its standard output.
+        /// </summary>
+        private static string Output(string strCommand, string strArguments)
+        {
+            var info = new ProcessStartInfo(strCommand, strArguments) { UseShellExecute = false, RedirectStandardOutput = true };
             using (Process process = Process.Start(info))
             {
                 string s = process.StandardOutput.ReadToEnd();
