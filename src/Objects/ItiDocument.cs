@@ -136,15 +136,26 @@ namespace Seltelix.Objects
         }
 
         /// <summary>
-        /// 名前が空でなく、ほかのオブジェクトが使っていなければ true
+        /// 名前が空でなく、ほかのオブジェクトが使っていなければ true。そのときオブジェクトに
+        /// その名前を与え、ウインドウの一覧に出す。
         /// </summary>
         public bool IsNameChangable(ItiDrawObject obj, string strName)
         {
-            if (string.IsNullOrEmpty(strName))
+            if (string.IsNullOrEmpty(strName) || AllObjects().Any(other => other != obj && other.Name == strName))
             {
                 return false;
             }
-            return !AllObjects().Any(other => other != obj && other.Name == strName);
+            if (obj.Name != strName)
+            {
+                obj.Name = strName;
+                if (ItiApp.MainFrame != null && ItiApp.MainFrame.Document == this)
+                {
+                    ItiApp.MainFrame._iti6document.IsModified = true;
+                    ItiApp.MainFrame.UpdateToolStrip();
+                    ItiApp.MainFrame.RefreshObjectRectList();
+                }
+            }
+            return true;
         }
 
         /// <summary>

@@ -201,11 +201,14 @@ namespace Seltelix.Objects
         }
 
         /// <summary>
-        /// 入力位置の書式のフォント名
+        /// 入力位置の書式のフォント名 (選択した文字は SetSelectionFontName が変える)
         /// </summary>
         public void SetFontName(string strName)
         {
-            SelectionFont = new Font(strName, (SelectionFont ?? Font).Size, (SelectionFont ?? Font).Style);
+            if (SelectionLength == 0)
+            {
+                SelectionFont = new Font(strName, (SelectionFont ?? Font).Size, (SelectionFont ?? Font).Style);
+            }
         }
 
         private void SetTypingStyle(FontStyle style, bool bSet)

@@ -321,60 +321,99 @@ namespace Seltelix.Objects
             g.Restore(state);
         }
 
-        private static void DrawText(Graphics g, ItiRect rect, RectangleF rc)
+        /// <summary>
+        /// 並びを 1 文字ずつ測り、行 (縦書きでは列) に分ける。長さ fLimit を超えると折り返す。
+        /// 作ったフォントは fonts に入れる (呼び出し側が破棄する)。
+        /// </summary>
+        private static List<List<Glyph>> LayoutLines(Graphics g, ItiRect rect, List<ItiTextRun> runs, float fLimit, List<Font> fonts)
         {
             bool bVertical = rect.Vertical;
             var format = StringFormat.GenericTypographic;
             var glyphs = new List<Glyph>();
+            foreach (ItiTextRun run in runs)
+            {
+                var font = new Font(run.m_strFontName, Math.Max(1f, run.m_fSize), run.m_style);
+                fonts.Add(font);
+                foreach (char c in run.m_strText.Replace("\r", ""))
+                {
+                    string s = c.ToString();
+                    SizeF sz = c == '\n' ? new SizeF(0, font.GetHeight(g)) : g.MeasureString(s == " " ? "i" : s, font, PointF.Empty, format);
+                    sz.Height = Math.Max(sz.Height, font.GetHeight(g));
+                    glyphs.Add(new Glyph { Text = s, Font = font, Color = run.m_color, Size = sz });
+                }
+            }
+
+            // 進む向きの長さは advance
+            var lines = new List<List<Glyph>>();
+            var line = new List<Glyph>();
+            float fUsed = 0;
+            foreach (Glyph glyph in glyphs)
+            {
+                if (glyph.Text == "\n")
+                {
+                    if (line.Count == 0)
+                    {
+                        line.Add(glyph);
+                    }
+                    lines.Add(line);
+                    line = new List<Glyph>();
+                    fUsed = 0;
+                    continue;
+                }
+                float fAdvance = (bVertical ? glyph.Size.Height : glyph.Size.Width) + rect.CharDistance;
+                if (!rect.NoWrap && line.Count > 0 && fUsed + fAdvance - rect.CharDistance > fLimit)
+                {
+                    lines.Add(line);
+                    line = new List<Glyph>();
+                    fUsed = 0;
+                }
+                line.Add(glyph);
+                fUsed += fAdvance;
+            }
+            if (line.Count > 0)
+            {
+                lines.Add(line);
+            }
+            return lines;
+        }
+
+        /// <summary>
+        /// 行の長さ (文字間を含む)
+        /// </summary>
+        private static float LineLength(List<Glyph> glyphsOfLine, ItiRect rect)
+        {
+            return glyphsOfLine.Sum(gl => (rect.Vertical ? gl.Size.Height : gl.Size.Width) + rect.CharDistance) - (glyphsOfLine.Count > 0 ? rect.CharDistance : 0);
+        }
+
+        /// <summary>
+        /// 描くときと同じに並べた文字の大きさ: Width は最も長い行、Height は行間を含む行全体の太さ
+        /// (縦書きでも進む向きが Width)
+        /// </summary>
+        internal static SizeF MeasureText(Graphics g, ItiRect rect, List<ItiTextRun> runs, float fLimit)
+        {
             var fonts = new List<Font>();
             try
             {
-                foreach (ItiTextRun run in rect.DrawRuns())
-                {
-                    var font = new Font(run.m_strFontName, Math.Max(1f, run.m_fSize), run.m_style);
-                    fonts.Add(font);
-                    foreach (char c in run.m_strText.Replace("\r", ""))
-                    {
-                        string s = c.ToString();
-                        SizeF sz = c == '\n' ? new SizeF(0, font.GetHeight(g)) : g.MeasureString(s == " " ? "i" : s, font, PointF.Empty, format);
-                        sz.Height = Math.Max(sz.Height, font.GetHeight(g));
-                        glyphs.Add(new Glyph { Text = s, Font = font, Color = run.m_color, Size = sz });
-                    }
-                }
+                List<List<Glyph>> lines = LayoutLines(g, rect, runs, fLimit, fonts);
+                float fThick = lines.Sum(l => l.Max(gl => rect.Vertical ? gl.Size.Width : gl.Size.Height)) + rect.LineSpace * Math.Max(0, lines.Count - 1);
+                return new SizeF(lines.Select(l => LineLength(l.Where(gl => gl.Text != "\n").ToList(), rect)).DefaultIfEmpty(0).Max(), fThick);
+            }
+            finally
+            {
+                fonts.ForEach(font => font.Dispose());
+            }
+        }
 
-                // 行 (縦書きでは列) に分ける。進む向きの長さは advance、行の太さは thick。
+        private static void DrawText(Graphics g, ItiRect rect, RectangleF rc)
+        {
+            bool bVertical = rect.Vertical;
+            var format = StringFormat.GenericTypographic;
+            var fonts = new List<Font>();
+            try
+            {
+                // 行 (縦書きでは列) に分ける。行の太さは thick。
                 float fLimit = bVertical ? rc.Height : rc.Width;
-                var lines = new List<List<Glyph>>();
-                var line = new List<Glyph>();
-                float fUsed = 0;
-                foreach (Glyph glyph in glyphs)
-                {
-                    if (glyph.Text == "\n")
-                    {
-                        if (line.Count == 0)
-                        {
-                            line.Add(glyph);
-                        }
-                        lines.Add(line);
-                        line = new List<Glyph>();
-                        fUsed = 0;
-                        continue;
-                    }
-                    float fAdvance = (bVertical ? glyph.Size.Height : glyph.Size.Width) + rect.CharDistance;
-                    if (!rect.NoWrap && line.Count > 0 && fUsed + fAdvance - rect.CharDistance > fLimit)
-                    {
-                        lines.Add(line);
-                        line = new List<Glyph>();
-                        fUsed = 0;
-                    }
-                    line.Add(glyph);
-                    fUsed += fAdvance;
-                }
-                if (line.Count > 0)
-                {
-                    lines.Add(line);
-                }
-
+                List<List<Glyph>> lines = LayoutLines(g, rect, rect.DrawRuns(), fLimit, fonts);
                 var thick = lines.Select(l => l.Max(gl => bVertical ? gl.Size.Width : gl.Size.Height)).ToList();
                 float fTotal = thick.Sum() + rect.LineSpace * Math.Max(0, lines.Count - 1);
                 float fCross = bVertical ? rc.Width : rc.Height;
@@ -400,7 +439,7 @@ namespace Seltelix.Objects
                 for (int i = 0; i < lines.Count; i++)
                 {
                     List<Glyph> glyphsOfLine = lines[i].Where(gl => gl.Text != "\n").ToList();
-                    float fLength = glyphsOfLine.Sum(gl => (bVertical ? gl.Size.Height : gl.Size.Width) + rect.CharDistance) - (glyphsOfLine.Count > 0 ? rect.CharDistance : 0);
+                    float fLength = LineLength(glyphsOfLine, rect);
                     float fAlong = 0, fExtra = 0;
                     if (lineAlign == ItiTextAlignment.centre)
                     {

@@ -48,9 +48,6 @@ namespace Seltelix.Objects
         public bool m_bUseComma;
         public bool m_bHideZero;
         public string m_TableCellLabel = "";
-        public string fontName = "";
-        public float fontSize = 12f;
-        public Color fontColor = Color.Black;
         public FontStyle fontStyle = FontStyle.Regular;
 
         /// <summary>
@@ -67,6 +64,7 @@ namespace Seltelix.Objects
         private string m_strTextFormat = "";
         private string m_strFormula = "";
         private string m_strFormulaText = "";
+        private string m_strFormulaTextOfFormula = "";
         private int m_nTableRowIndex;
         private int m_nTableFieldIndex;
         private bool m_bTrim;
@@ -85,6 +83,9 @@ namespace Seltelix.Objects
         private float m_fCurl;
         private SizeF m_szSize;
         private int m_nMarginLeft, m_nMarginTop, m_nMarginRight, m_nMarginBottom;
+        private string m_strFontName = "";
+        private float m_fFontSize = 12f;
+        private Color m_colorFont = Color.Black;
         #endregion
 
         public ItiRect()
@@ -176,15 +177,26 @@ namespace Seltelix.Objects
 
         /// <summary>
         /// m_strNumerical を書式 (桁数・端数処理・カンマ・通貨・ゼロ非表示) にして表示し、
-        /// 書式にした数を返す。数でない文字はそのまま表示する。空文字はエラー。
+        /// 書式にした数を返す。数でない文字はそのまま表示して返す (空の文字は null。"" はエラー)。
         /// </summary>
         public string MakeFormatNumber()
+        {
+            string strShown;
+            string strResult = FormatNumerical(out strShown);
+            TextFormat = strShown;
+            return strResult;
+        }
+
+        /// <summary>
+        /// MakeFormatNumber の書式づけ (表示する文字は strShown)。表示は変えない。
+        /// </summary>
+        private string FormatNumerical(out string strShown)
         {
             decimal value;
             if (!decimal.TryParse(m_strNumerical ?? "", NumberStyles.Float, CultureInfo.InvariantCulture, out value))
             {
-                TextFormat = UnifiedTextFormat(m_strNumerical ?? "");
-                return m_strNumerical ?? "";
+                strShown = UnifiedTextFormat(m_strNumerical ?? "");
+                return string.IsNullOrEmpty(m_strNumerical) ? null : m_strNumerical;
             }
             string strPattern = m_bUseComma ? "#,##0" : "0";
             if (m_enumNumPoint >= ItiNumPoint.Zero && m_enumNumPoint <= ItiNumPoint.Three)
@@ -225,16 +237,17 @@ namespace Seltelix.Objects
             {
                 strFormatted = "-" + strFormatted;
             }
-            TextFormat = (m_bHideZero && value == 0) ? "" : strFormatted;
+            strShown = (m_bHideZero && value == 0) ? "" : strFormatted;
             return strFormatted;
         }
 
         /// <summary>
-        /// 表示する文字の改行をそろえる
+        /// 表示する文字: 数式の印 (^þ^ 改行、^ý^ \\、^ü^ '、^ú^ ") を文字に戻し、改行をそろえる
         /// </summary>
         public string UnifiedTextFormat(string s)
         {
-            return (s ?? "").Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "\r\n");
+            s = (s ?? "").Replace("^þ^", "\n").Replace("^ý^", "\\").Replace("^ü^", "'").Replace("^ú^", "\"");
+            return s.Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "\r\n");
         }
 
         /// <summary>
@@ -285,7 +298,7 @@ namespace Seltelix.Objects
                 {
                     return ItiRectTextMode.Table;
                 }
-                if (m_strDateTimeFormat != "" || (m_bDefaultDateFormatState && m_strDateTimeFormatStyle != ""))
+                if (m_strDateTimeFormat != "")
                 {
                     return ItiRectTextMode.Date;
                 }
@@ -301,6 +314,10 @@ namespace Seltelix.Objects
             switch (TextMode)
             {
                 case ItiRectTextMode.Formula:
+                    if (m_strNumerical != "")
+                    {
+                        FormatNumerical(out m_strTextFormat);
+                    }
                     m_strText = m_strTextFormat;
                     break;
                 case ItiRectTextMode.Table:
@@ -426,10 +443,12 @@ namespace Seltelix.Objects
                 }
                 catch (ArgumentException)
                 {
-                    // 計算できない数式は残さない
+                    // 計算できない数式は、入力された数式とともに残さない
+                    m_strFormulaText = m_strFormulaTextOfFormula;
                     Formula = strOld;
                     throw;
                 }
+                m_strFormulaTextOfFormula = m_strFormulaText;
             }
         }
 
@@ -543,13 +562,58 @@ namespace Seltelix.Objects
 
         #region Fonts
         /// <summary>
+        /// フォント名 (設定するとすべての並びに与える)
+        /// </summary>
+        public string fontName
+        {
+            get { return m_strFontName; }
+            set
+            {
+                m_strFontName = value ?? "";
+                ApplyToRuns(run => run.m_strFontName = m_strFontName);
+            }
+        }
+
+        /// <summary>
+        /// フォントサイズ (設定するとすべての並びに与える)
+        /// </summary>
+        public float fontSize
+        {
+            get { return m_fFontSize; }
+            set
+            {
+                m_fFontSize = value;
+                ApplyToRuns(run => run.m_fSize = value);
+            }
+        }
+
+        /// <summary>
+        /// 文字の色 (設定するとすべての並びに与える)
+        /// </summary>
+        public Color fontColor
+        {
+            get { return m_colorFont; }
+            set
+            {
+                m_colorFont = value;
+                ApplyToRuns(run => run.m_color = value);
+            }
+        }
+
+        private void ApplyToRuns(Action<ItiTextRun> change)
+        {
+            m_listRuns.ForEach(change);
+            Refresh();
+        }
+
+        /// <summary>
         /// フォント名が空なら既定のフォントにする
         /// </summary>
         public void SetEmptyedDefaultFont()
         {
             if (string.IsNullOrEmpty(fontName))
             {
-                fontName = ItiRegistry.AutoValue.FontName;
+                m_strFontName = ItiRegistry.AutoValue.FontName;
             }
             foreach (ItiTextRun run in m_listRuns.Where(run => string.IsNullOrEmpty(run.m_strFontName)))
             {
@@ -559,7 +623,8 @@ namespace Seltelix.Objects
 
         /// <summary>
         /// 文字をフォントとともに反映する。ウインドウのエディタがこの矩形を編集中なら、
-        /// エディタの並びをそのまま取り込む。そうでなければ全体をこのフォントにする。
+        /// エディタの並びをそのまま取り込む。そうでなければ並びはそのままにする。
+        /// どちらでもオブジェクトのフォントをこのフォントにする。
         /// </summary>
         public void UpdateUserText(float fSize, FontStyle style, string strName, Color color)
         {
@@ -568,20 +633,10 @@ namespace Seltelix.Objects
             {
                 m_listRuns = editor.GetRuns();
             }
-            else
-            {
-                foreach (ItiTextRun run in m_listRuns)
-                {
-                    run.m_fSize = fSize;
-                    run.m_style = style;
-                    run.m_strFontName = strName;
-                    run.m_color = color;
-                }
-            }
-            fontSize = fSize;
+            m_fFontSize = fSize;
             fontStyle = style;
-            fontName = strName;
-            fontColor = color;
+            m_strFontName = strName;
+            m_colorFont = color;
             Refresh();
         }
 
@@ -657,6 +712,14 @@ namespace Seltelix.Objects
         /// </summary>
         public List<ItiTextRun> DrawRuns()
         {
+            return DrawRuns(m_fAutoFontSize);
+        }
+
+        /// <summary>
+        /// 描く並び (自動サイズのときは fAutoSize の大きさで)
+        /// </summary>
+        private List<ItiTextRun> DrawRuns(float fAutoSize)
+        {
             List<ItiTextRun> runs = TextMode == ItiRectTextMode.Text
                 ? m_listRuns.Select(run => new ItiTextRun(run.m_strText, run.m_fSize, run.m_style, run.m_strFontName, run.m_color)).ToList()
                 : new List<ItiTextRun> { new ItiTextRun(m_strText, fontSize, fontStyle, fontName, fontColor) };
@@ -668,7 +731,7 @@ namespace Seltelix.Objects
                 }
                 if (m_bFontAutoSize)
                 {
-                    run.m_fSize = m_fAutoFontSize;
+                    run.m_fSize = fAutoSize;
                 }
             }
             return runs;
@@ -731,7 +794,8 @@ namespace Seltelix.Objects
         }
 
         /// <summary>
-        /// 枠 (余白を除く) に収まる最大のフォントサイズを求める。上下限があればその中に止める。
+        /// 枠 (余白を除く) に、描くときと同じ行間と文字間で収まる最大のフォントサイズを求める。
+        /// 上下限があればその中に止める。
         /// </summary>
         private void FitFontSize()
         {
@@ -740,13 +804,11 @@ namespace Seltelix.Objects
             {
                 return;
             }
-            string strText = m_strText == "" ? " " : m_strText;
             SizeF box = new SizeF(m_szSize.Width - m_nMarginLeft - m_nMarginRight, m_szSize.Height - m_nMarginTop - m_nMarginBottom);
             if (Vertical)
             {
                 box = new SizeF(box.Height, box.Width);
             }
-            string strName = string.IsNullOrEmpty(fontName) ? ItiRegistry.AutoValue.FontName : fontName;
             float fLow = 1f, fHigh = 400f;
             using (var bitmap = new Bitmap(1, 1))
             using (Graphics g = Graphics.FromImage(bitmap))
@@ -755,17 +817,14 @@ namespace Seltelix.Objects
                 while (fHigh - fLow > 0.25f)
                 {
                     float fMid = (fLow + fHigh) / 2;
-                    using (var font = new Font(strName, fMid, fontStyle))
+                    SizeF size = ItiObjectView.MeasureText(g, this, DrawRuns(fMid), box.Width);
+                    if (size.Width <= box.Width && size.Height <= box.Height)
                     {
-                        SizeF size = NoWrap ? g.MeasureString(strText, font) : g.MeasureString(strText, font, Math.Max(1, (int)box.Width));
-                        if (size.Width <= box.Width && size.Height <= box.Height)
-                        {
-                            fLow = fMid;
-                        }
-                        else
-                        {
-                            fHigh = fMid;
-                        }
+                        fLow = fMid;
+                    }
+                    else
+                    {
+                        fHigh = fMid;
                     }
                 }
             }
@@ -788,7 +847,19 @@ namespace Seltelix.Objects
         #endregion
 
         #region Layout
-        public bool Vertical { get; set; }
+        private bool m_bVertical;
+        private float m_fLineSpace;
+        private float m_fCharDistance;
+
+        public bool Vertical
+        {
+            get { return m_bVertical; }
+            set
+            {
+                m_bVertical = value;
+                FitFontSize();
+            }
+        }
 
         public ItiTextAlignment AlignTextHorizon { get; set; }
 
@@ -797,12 +868,28 @@ namespace Seltelix.Objects
         /// <summary>
         /// 行間 (ピクセル)
         /// </summary>
-        public float LineSpace { get; set; }
+        public float LineSpace
+        {
+            get { return m_fLineSpace; }
+            set
+            {
+                m_fLineSpace = value;
+                FitFontSize();
+            }
+        }
 
         /// <summary>
         /// 文字間 (ピクセル)
         /// </summary>
-        public float CharDistance { get; set; }
+        public float CharDistance
+        {
+            get { return m_fCharDistance; }
+            set
+            {
+                m_fCharDistance = value;
+                FitFontSize();
+            }
+        }
 
         public bool NoWrap { get; set; }
 

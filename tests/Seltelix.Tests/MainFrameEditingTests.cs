@@ -254,7 +254,119 @@ namespace Seltelix.Tests
 
                 Assert.NotNull(strDialog);
                 Assert.Equal("", Rect(frame, "Sum").Formula);
+                Assert.Equal("", Rect(frame, "Sum").FormulaText);
                 Assert.Equal(ItiRectTextMode.Text, Rect(frame, "Sum").TextMode);
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+            private static void PressReturn(Control control)
+        {
+            WindowHelper.Raise(control, "OnKeyDown", new KeyEventArgs(Keys.Return));
+        }
+
+        [Fact]
+        public void SizeAndFontNameFromTheSheetReachEnteredAndLinkedTextAndBoldKeepsEachRunsSize()
+        {
+            Iti6Document doc = Label();
+            ((ItiRect)doc.TabDocument.m_listObjects[0]).m_listRuns.Add(new ItiTextRun("x", 30, FontStyle.Regular, "", Color.Black));
+            MainFrame frame = WindowHelper.Open(doc);
+            try
+            {
+                WindowHelper.Click(frame, new PointF(20, 20));
+                frame.View.select_object(Rect(frame, "Linked"), true);
+                frame.ShowProperty();
+                WindowHelper.Find<CheckBox>(frame, "checkBoxFontBold").Checked = true;
+                Assert.Equal(new[] { 20f, 30f }, Rect(frame, "Rect1").m_listRuns.Select(run => run.m_fSize));
+
+                var size = WindowHelper.Find<ComboBox>(frame, "comboBoxFontSize");
+                size.Text = "28";
+                PressReturn(size);
+                var name = WindowHelper.Find<ComboBox>(frame, "comboBoxFontName");
+                name.Text = "Serif";
+                PressReturn(name);
+
+                foreach (ItiRect rect in new[] { Rect(frame, "Rect1"), Rect(frame, "Linked") })
+                {
+                    Assert.All(rect.DrawRuns(), run => Assert.Equal(28f, run.m_fSize));
+                    Assert.All(rect.DrawRuns(), run => Assert.Equal("Serif", run.m_strFontName));
+                    Assert.All(rect.DrawRuns(), run => Assert.Equal(FontStyle.Bold, run.m_style));
+                }
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+
+        [Fact]
+        public void AFreeNameTypedInTheNameBoxIsGivenToTheObjectAndListed()
+        {
+            MainFrame frame = WindowHelper.Open(Label());
+            try
+            {
+                frame.form_view_objects = new FormViewObjects();
+                frame.form_view_objects.Show();
+                WindowHelper.Click(frame, new PointF(20, 120));
+                var name = WindowHelper.Find<TextBox>(frame, "txt_name");
+                WindowHelper.Raise(name, "OnGotFocus", System.EventArgs.Empty);
+                name.Text = "Rect2";
+                WindowHelper.Raise(name, "OnLostFocus", System.EventArgs.Empty);
+                Assert.Equal("Sum", name.Text);
+
+                name.Text = "Total";
+                WindowHelper.Raise(name, "OnLostFocus", System.EventArgs.Empty);
+                Assert.Equal("Total", frame.Document.m_listObjects[2].Name);
+                Assert.Equal("Total", frame.form_view_objects.List.Items[2].Text);
+                WindowHelper.Click(frame, new PointF(20, 20));
+                Assert.Contains(WindowHelper.Find<ListBox>(frame, "lstRectObject").Items.Cast<string>(), item => item.StartsWith("Total ="));
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+
+        [Fact]
+        public void TheThousandsSeparatorShowsAtOnceOnAFormula()
+        {
+            Iti6Document doc = Label();
+            ((ItiRect)doc.TabDocument.m_listObjects[0]).UserText = "1234";
+            MainFrame frame = WindowHelper.Open(doc);
+            try
+            {
+                EnterFormula(frame, "Rect1", "btnPlus", "Rect2");
+                Assert.Equal("1241", Rect(frame, "Sum").Text);
+                WindowHelper.Find<CheckBox>(frame, "chk1000").Checked = true;
+                Assert.Equal("1,241", Rect(frame, "Sum").Text);
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+
+        [Fact]
+        public void AFontNameChosenWhileEditingKeepsTheSelectionsSizes()
+        {
+            MainFrame frame = WindowHelper.Open(Label());
+            try
+            {
+                frame.workspace_MouseDoubleClick(frame.Workspace, new MouseEventArgs(MouseButtons.Left, 2, 20, 20, 0));
+                ItiEditBox editor = frame.TextEditor;
+                editor.SelectedText = "67";
+                editor.Select(1, 2);
+                editor.SetSelectionFontSize(30);
+                editor.SelectAll();
+                var name = WindowHelper.Find<ComboBox>(frame, "comboBoxFontName");
+                name.Text = "Serif";
+                PressReturn(name);
+                editor.State = EDITOR_STATE.HIDE;
+
+                Assert.Equal(new[] { 20f, 30f }, Rect(frame, "Rect1").m_listRuns.Select(run => run.m_fSize));
+                Assert.All(Rect(frame, "Rect1").m_listRuns, run => Assert.Equal(new Font("Serif", 10).Name, run.m_strFontName));
             }
             finally
             {

@@ -62,8 +62,10 @@ namespace Seltelix.Tests
             Assert.Equal(ItiRect.SpecialYear.Substring(0, 2) + nEraYear + "年", era.Text);
             Assert.Contains("ee", ItiRect.ListDateTimeFormat);
 
-            var free = new ItiRect { DateTimeFormatStyle = "dd.MM.yyyy", DefaultDateFormatState = true };
+            var free = new ItiRect { DateTimeFormat = "yyyy", DateTimeFormatStyle = "dd.MM.yyyy", DefaultDateFormatState = true };
             Assert.Equal(DateTime.Now.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture), free.Text);
+            free.DateTimeFormat = "";
+            Assert.Equal(ItiRectTextMode.Text, free.TextMode);
         }
 
         [Fact]
@@ -98,9 +100,9 @@ namespace Seltelix.Tests
             Assert.Equal(new[] { 1, -1, 1, 1, -1, 0, 0, 1 }, rect.IsSameFontFormat());
 
             rect.UpdateUserText(14, FontStyle.Underline, "Serif", Color.Red);
-            Assert.Equal(new[] { 1, 1, 1, 0, 0, 1, 0, 1 }, rect.IsSameFontFormat());
+            Assert.Equal(new[] { 1, -1, 1, 1, -1, 0, 0, 1 }, rect.IsSameFontFormat());
             Assert.Equal("ab", rect.Text);
-            Assert.Equal(14f, rect.GetFirstFontSize());
+            Assert.Equal(14f, rect.fontSize);
         }
 
         [Fact]
@@ -120,6 +122,18 @@ namespace Seltelix.Tests
             rect.UserText = "A very long text that only fits in a small font size";
             rect.DefaultFontSizeMax = 0;
             Assert.False(rect.GetRangeState);
+
+            rect.NoWrap = true;
+            rect.UserText = "ABCDEF";
+            float fPlain = rect.AutoFontSize;
+            rect.CharDistance = 30;
+            Assert.True(rect.AutoFontSize < fPlain);
+
+            rect.CharDistance = 0;
+            rect.UserText = "AB\r\nCD";
+            fPlain = rect.AutoFontSize;
+            rect.LineSpace = 40;
+            Assert.True(rect.AutoFontSize < fPlain);
         }
 
         [Fact]
