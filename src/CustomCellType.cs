@@ -17,6 +17,14 @@ namespace Seltelix
         [NonSerialized]
         public CustomCellEditControl editControl;
 
+        /// <summary>
+        /// 表パネルの表 spread のセル (エディタは初めから持つ)
+        /// </summary>
+        public CustomCellType(FpSpread spread)
+        {
+            editControl = new CustomCellEditControl(spread);
+        }
+
         public override Control GetEditorControl(FpSpread spread, object value)
         {
             editControl = new CustomCellEditControl(spread) { Text = Convert.ToString(value) };

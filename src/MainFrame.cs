@@ -267,6 +267,7 @@ namespace Seltelix
             BuildFormulaSheet();
             LoadTablePanel();
             ShowProperty();
+            RefreshObjectRectList();
             m_workspace.Invalidate();
         }
 
@@ -326,7 +327,7 @@ namespace Seltelix
             {
                 return;
             }
-            var cellType = new CustomCellType();
+            var cellType = new CustomCellType(m_spread);
             for (int r = 0; r < m_sheetTable.RowCount; r++)
             {
                 for (int c = 1; c < m_sheetTable.ColumnCount; c++)
@@ -389,6 +390,7 @@ namespace Seltelix
             }
             _iti6document.IsModified = true;
             UpdateToolStrip();
+            RefreshProperty();
             m_workspace.Invalidate();
         }
         #endregion
@@ -459,6 +461,11 @@ namespace Seltelix
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
+            // プロパティパネルや表パネルの入力中は、元に戻す・やり直しのキーをその入力欄に任せる
+            if ((keyData == (Keys.Control | Keys.Z) || keyData == (Keys.Control | Keys.Y)) && (bIsPropertyPanelFocused || bIsTablePanelFocused))
+            {
+                return false;
+            }
             if (keyData == Keys.Escape)
             {
                 if (m_textEditor.State == EDITOR_STATE.EDITING)

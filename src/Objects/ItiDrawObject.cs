@@ -90,6 +90,28 @@ namespace Seltelix.Objects
         }
 
         /// <summary>
+        /// 領域 rcOld の中のオブジェクトを、領域 rcNew へ移動・拡大縮小する
+        /// </summary>
+        protected static void MoveAndScale(IEnumerable<ItiDrawObject> objects, RectangleF rcOld, RectangleF rcNew)
+        {
+            if (rcOld.Width <= 0 || rcOld.Height <= 0)
+            {
+                return;
+            }
+            float fScaleX = rcNew.Width / rcOld.Width;
+            float fScaleY = rcNew.Height / rcOld.Height;
+            foreach (ItiDrawObject obj in objects)
+            {
+                RectangleF rc = obj.Region;
+                obj.Region = new RectangleF(
+                    rcNew.X + (rc.X - rcOld.X) * fScaleX,
+                    rcNew.Y + (rc.Y - rcOld.Y) * fScaleY,
+                    rc.Width * fScaleX,
+                    rc.Height * fScaleY);
+            }
+        }
+
+        /// <summary>
         /// 回転前のサイズ
         /// </summary>
         public virtual SizeF Size

@@ -70,6 +70,7 @@ namespace Seltelix.Objects
             }
             WordWrap = !rect.NoWrap;
             m_state = EDITOR_STATE.EDITING;
+            Enabled = true;
             Visible = true;
             Select(TextLength, 0);
             Focus();
@@ -311,6 +312,18 @@ namespace Seltelix.Objects
         public bool Vertical
         {
             set { if (m_itiRect != null) m_itiRect.Vertical = value; }
+        }
+
+        /// <summary>
+        /// 編集中に隠されたら、State = HIDE と同じに編集を終える
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (!Visible && m_state == EDITOR_STATE.EDITING)
+            {
+                State = EDITOR_STATE.HIDE;
+            }
         }
 
         protected override void OnKeyDown(KeyEventArgs e)

@@ -36,20 +36,9 @@ namespace Seltelix.Objects
             {
                 RectangleF rcOld = m_rcRegion;
                 m_rcRegion = value;
-                if (m_bChildResize || rcOld.Width <= 0 || rcOld.Height <= 0)
+                if (!m_bChildResize)
                 {
-                    return;
-                }
-                float fScaleX = value.Width / rcOld.Width;
-                float fScaleY = value.Height / rcOld.Height;
-                foreach (ItiDrawObject obj in m_listGroupObject)
-                {
-                    RectangleF rc = obj.Region;
-                    obj.Region = new RectangleF(
-                        value.X + (rc.X - rcOld.X) * fScaleX,
-                        value.Y + (rc.Y - rcOld.Y) * fScaleY,
-                        rc.Width * fScaleX,
-                        rc.Height * fScaleY);
+                    MoveAndScale(m_listGroupObject, rcOld, value);
                 }
             }
         }

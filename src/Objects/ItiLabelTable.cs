@@ -96,6 +96,20 @@ namespace Seltelix.Objects
             get { return m_listRects; }
         }
 
+        /// <summary>
+        /// 領域を設定するとセルのオブジェクトを移動・拡大縮小する
+        /// </summary>
+        public override RectangleF Region
+        {
+            get { return m_rcRegion; }
+            set
+            {
+                RectangleF rcOld = m_rcRegion;
+                m_rcRegion = value;
+                MoveAndScale(Children(), rcOld, value);
+            }
+        }
+
         public override IEnumerable<ItiDrawObject> Children()
         {
             foreach (ItiRect rect in m_listRects) yield return rect;

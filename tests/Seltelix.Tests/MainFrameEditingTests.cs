@@ -144,11 +144,12 @@ namespace Seltelix.Tests
             {
                 FpSpread spread = frame.GetSpread();
                 Assert.Equal("alpha", Rect(frame, "Linked").Text);
-                var pt = new Point(60, 3 * 20 + 5);
+                var pt = new Point(160, 3 * 20 + 5);
                 WindowHelper.Raise(spread, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0));
                 WindowHelper.Raise(spread, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0));
                 Assert.Equal(2, spread.ActiveSheet.ActiveRowIndex);
                 Assert.Equal("gamma", Rect(frame, "Linked").Text);
+                Assert.True(spread.ProcessInputKey(Keys.Enter));
             }
             finally
             {
@@ -162,6 +163,7 @@ namespace Seltelix.Tests
             MainFrame frame = WindowHelper.Open(Label());
             try
             {
+                WindowHelper.Click(frame, new PointF(20, 20));
                 FpSpread spread = frame.GetSpread();
                 spread.ActiveSheet.SetActiveCell(0, 1, true);
                 Assert.True(spread.StartCellEditing());
@@ -172,6 +174,8 @@ namespace Seltelix.Tests
                 Assert.False(spread.IsEditing);
                 Assert.Equal("omega", spread.ActiveSheet.GetValue(0, 1));
                 Assert.Equal("omega", Rect(frame, "Linked").Text);
+                Assert.Contains("Linked = omega", WindowHelper.Find<ListBox>(frame, "lstRectObject").Items.Cast<string>());
+
             }
             finally
             {
@@ -367,6 +371,59 @@ namespace Seltelix.Tests
 
                 Assert.Equal(new[] { 20f, 30f }, Rect(frame, "Rect1").m_listRuns.Select(run => run.m_fSize));
                 Assert.All(Rect(frame, "Rect1").m_listRuns, run => Assert.Equal(new Font("Serif", 10).Name, run.m_strFontName));
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+            [Fact]
+        public void HidingTheEditorFromTheSheetsCommitsTheTextAndTheNextDoubleClickEditsAgain()
+        {
+            MainFrame frame = WindowHelper.Open(Label());
+            try
+            {
+                var doubleClick = new MouseEventArgs(MouseButtons.Left, 2, 20, 20, 0);
+                frame.workspace_MouseDoubleClick(frame.Workspace, doubleClick);
+                frame.TextEditor.SelectedText = "0";
+                WindowHelper.PressEnter(WindowHelper.Find<TextBox>(frame, "numericX"));
+                Assert.Equal(EDITOR_STATE.HIDE, frame.TextEditor.State);
+                Assert.Equal("50", Rect(frame, "Rect1").Text);
+
+                frame.workspace_MouseDoubleClick(frame.Workspace, doubleClick);
+                frame.TextEditor.SelectedText = "00";
+                WindowHelper.Find<CheckBox>(frame, "chk1000").Checked = true;
+                Assert.Equal("5000", Rect(frame, "Rect1").Text);
+                Assert.True(Rect(frame, "Rect1").m_bUseComma);
+
+                frame.workspace_MouseDoubleClick(frame.Workspace, doubleClick);
+                Assert.Equal(EDITOR_STATE.EDITING, frame.TextEditor.State);
+                Assert.True(frame.TextEditor.Enabled);
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+
+        [Fact]
+        public void MovingALabelTableInTheSizeSheetMovesItsCells()
+        {
+            Iti6Document doc = Label();
+            var table = new ItiLabelTable(1, 2, new RectangleF(200, 150, 200, 100));
+            table.AddRect(LabelBuilder.Rect("Cell", "cell", new RectangleF(310, 160, 80, 30), 5));
+            doc.TabDocument.m_listObjects.Add(table);
+            MainFrame frame = WindowHelper.Open(doc);
+            try
+            {
+                WindowHelper.Click(frame, new PointF(250, 240));
+                var x = WindowHelper.Find<TextBox>(frame, "numericX");
+                x.Text = "100";
+                WindowHelper.PressEnter(x);
+
+                ItiLabelTable moved = frame.Document.m_listObjects.OfType<ItiLabelTable>().First();
+                Assert.Equal(new RectangleF(210, 160, 80, 30), moved.m_listRects[0].Region);
+                Assert.Equal(1, moved.CellOf(moved.m_listRects[0]));
             }
             finally
             {

@@ -41,10 +41,13 @@ namespace Seltelix.Tests
                 Assert.Contains("label.tp6", frame.Text);
                 Assert.True(WindowHelper.HasDarkPixel(WindowHelper.Snapshot(frame), new Rectangle(10, 10, 120, 40)));
                 Assert.False(WindowHelper.HasDarkPixel(WindowHelper.Snapshot(frame), new Rectangle(200, 200, 120, 40)));
+                frame.form_view_objects = new FormViewObjects();
+                frame.form_view_objects.Show();
 
                 frame.tabControl.SelectedIndex = 1;
                 Application.DoEvents();
                 Assert.Equal("Rect3", frame.Document.m_listObjects[0].Name);
+                Assert.Equal("Rect3", frame.form_view_objects.List.Items[0].Text);
                 Assert.True(WindowHelper.HasDarkPixel(WindowHelper.Snapshot(frame), new Rectangle(200, 200, 120, 40)));
             }
             finally
