@@ -1292,7 +1292,7 @@ namespace Seltelix
               if (Rows.Count > 0)
               {
                 Rows.Sort();
-                if (Rows[0] > sheet.RowCount)
+                if (Rows[0] >= sheet.RowCount)
                 {
                   MessageBox.Show(Properties.Resources.InvalidInputRows, Application.ProductName);
                 }
@@ -1378,7 +1378,7 @@ namespace Seltelix
                 if (Rows.Count > 0)
                 {
                   Rows.Sort();
-                  if (Rows[0] > sheet.RowCount)
+                  if (Rows[0] >= sheet.RowCount)
                   {
                     MessageBox.Show(Properties.Resources.InvalidInputRows, Application.ProductName);
                   }
@@ -1516,7 +1516,6 @@ namespace Seltelix
         else if (PrinterName != "")
         {
           itiDoc.TabDocument.m_strPrinterName = PrinterName;
-          printDocument.PrinterSettings.PrinterName = PrinterName;
         }
 
         bool bFind = false;
@@ -1546,6 +1545,10 @@ namespace Seltelix
 
           PrinterSettings printerSettings = new PrinterSettings();
           printDocument.PrinterSettings.PrinterName = printerSettings.PrinterName;
+        }
+        else if (!DefaultPrinter && PrinterName != "")
+        {
+          printDocument.PrinterSettings.PrinterName = PrinterName;
         }
 
         try

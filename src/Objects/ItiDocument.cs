@@ -179,9 +179,9 @@ namespace Seltelix.Objects
         }
 
         /// <summary>
-        /// 印刷チェックのある行
+        /// 印刷する行: 印刷チェックのある行 (ItiApp.IsAllRows のときはすべての行)
         /// </summary>
-        private List<int> CheckedRows()
+        internal List<int> PrintableRows()
         {
             var list = new List<int>();
             var sheet = m_itiTable.m_sheet;
@@ -192,7 +192,7 @@ namespace Seltelix.Objects
             for (int i = 0; i < sheet.RowCount; i++)
             {
                 object value = sheet.GetValue(i, 0);
-                if (value is bool && (bool)value)
+                if (ItiApp.IsAllRows || (value is bool && (bool)value))
                 {
                     list.Add(i);
                 }
@@ -208,7 +208,7 @@ namespace Seltelix.Objects
         {
             ItiRectSet table = PageTable();
             int k = table == null ? 1 : Math.Max(1, table.RowsPerPage);
-            List<int> rows = CheckedRows();
+            List<int> rows = PrintableRows();
             int n = nPage * k;
             return nPage >= 0 && n < rows.Count ? rows[n] : -1;
         }
@@ -221,7 +221,7 @@ namespace Seltelix.Objects
             ItiRectSet table = PageTable();
             row = table == null ? 1 : Math.Max(1, table.RowsPerPage);
             col = table == null ? 1 : table.m_nColumns;
-            int nPages = (CheckedRows().Count + row - 1) / row;
+            int nPages = (PrintableRows().Count + row - 1) / row;
             printDocument.PrinterSettings.PrintRange = PrintRange.SomePages;
             printDocument.PrinterSettings.FromPage = 1;
             printDocument.PrinterSettings.ToPage = Math.Max(1, nPages);

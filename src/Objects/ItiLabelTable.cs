@@ -144,11 +144,11 @@ namespace Seltelix.Objects
         {
             foreach (ItiRect rect in m_listRects)
             {
-                rect.TableRowIndex = BeginRow + CellOf(rect);
+                rect.TableRowIndex = RowOfSlot(CellOf(rect));
             }
             foreach (ItiCheck check in m_listChecks)
             {
-                check.TableRowIndex = BeginRow + CellOf(check);
+                check.TableRowIndex = RowOfSlot(CellOf(check));
             }
         }
 

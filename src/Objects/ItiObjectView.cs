@@ -184,7 +184,7 @@ namespace Seltelix.Objects
                 {
                     DrawObject(g, member, bPrint);
                 }
-                if (group.m_bDrawOutLine)
+                if (group.m_bDrawOutLine && !bPrint)
                 {
                     using (var pen = new Pen(Color.Gray) { DashStyle = DashStyle.Dash })
                     {

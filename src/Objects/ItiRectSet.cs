@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 
 namespace Seltelix.Objects
 {
@@ -50,6 +51,14 @@ namespace Seltelix.Objects
         /// セルに BeginRow から順にデータ行を割り当てる
         /// </summary>
         protected abstract void ShowRows();
+
+        /// <summary>
+        /// BeginRow から数えて nSlot 番目 (0 から) の印刷する行 (なければ -1)。ページ数と同じ行を数える。
+        /// </summary>
+        protected int RowOfSlot(int nSlot)
+        {
+            return m_pDocument == null ? -1 : m_pDocument.PrintableRows().Where(n => n >= BeginRow).Skip(nSlot).DefaultIfEmpty(-1).First();
+        }
 
         /// <summary>
         /// セルの矩形にラベル t&lt;アドレス&gt; と数式シートでの名前を与える

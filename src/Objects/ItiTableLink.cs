@@ -66,7 +66,7 @@ namespace Seltelix.Objects
         {
             for (int i = 0; i < m_listLinkRect.Count; i++)
             {
-                m_listLinkRect[i].TableRowIndex = BeginRow + i / m_nColumns;
+                m_listLinkRect[i].TableRowIndex = RowOfSlot(i / m_nColumns);
             }
         }
 

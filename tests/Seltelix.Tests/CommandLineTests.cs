@@ -118,7 +118,7 @@ namespace Seltelix.Tests
             string strLabel = MakeLabel(strDir);
             string strCsv = Path.Combine(strDir, "data.csv");
             File.WriteAllText(strCsv, "Apple,120\r\n\"Banana, ripe\",80\r\nCherry,300\r\n", new UTF8Encoding(false));
-            DateTime since = DateTime.UtcNow.AddSeconds(-1);
+            DateTime since = DateTime.UtcNow;
 
             Run(strDir, "-i", strLabel, "-d", strCsv, "-r", "1-3", "-p", "PDF");
 
@@ -133,22 +133,22 @@ namespace Seltelix.Tests
             Assert.DoesNotContain("old", strText);
         }
 
-        [Fact]
-        public void RowRangesChooseTheRowsPrinted()
+        [Theory]
+        [InlineData("1,3-4", new[] { "Row1", "Row3", "Row4" }, new[] { "Row2" })]
+        [InlineData("all", new[] { "Row1", "Row2", "Row3", "Row4" }, new string[0])]
+        public void RowRangesChooseTheRowsPrinted(string strRows, string[] printed, string[] leftOut)
         {
             string strDir = LabelBuilder.TempDir();
             string strLabel = MakeLabel(strDir);
             string strCsv = Path.Combine(strDir, "data.csv");
             File.WriteAllText(strCsv, "Row1,1\r\nRow2,2\r\nRow3,3\r\nRow4,4\r\n", new UTF8Encoding(false));
-            DateTime since = DateTime.UtcNow.AddSeconds(-1);
+            DateTime since = DateTime.UtcNow;
 
-            Run(strDir, "-i", strLabel, "-d", strCsv, "-r", "1,3-4", "-p", "PDF");
+            Run(strDir, "-i", strLabel, "-d", strCsv, "-r", strRows, "-p", "PDF");
 
             string strText = string.Join("\f", WaitForPdfs(since, 1).Select(PdfText));
-            Assert.Contains("Row1", strText);
-            Assert.DoesNotContain("Row2", strText);
-            Assert.Contains("Row3", strText);
-            Assert.Contains("Row4", strText);
+            Assert.All(printed, strRow => Assert.Contains(strRow, strText));
+            Assert.All(leftOut, strRow => Assert.DoesNotContain(strRow, strText));
         }
 
         [Fact]
@@ -169,7 +169,7 @@ namespace Seltelix.Tests
             doc.TabDocument = page2;
             string strLabel = Path.Combine(strDir, "label.tp6");
             LabelBuilder.Save(doc, strLabel);
-            DateTime since = DateTime.UtcNow.AddSeconds(-1);
+            DateTime since = DateTime.UtcNow;
 
             Run(strDir, "-i", strLabel, "-t", "1,2", "-p", "PDF");
 

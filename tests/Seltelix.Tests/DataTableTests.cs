@@ -122,5 +122,27 @@ namespace Seltelix.Tests
             table.AssignCellLabel();
             Assert.Equal("tB2", table.m_listLinkRect[3].m_TableCellLabel);
         }
+            [Fact]
+        public void ALabelTablesCellsShowThePrintableRowsThatThePagesCount()
+        {
+            var page = new ItiDocument();
+            page.m_itiTable.m_sheet = LabelBuilder.Table(new[] { "r0" }, new[] { "r1" }, new[] { "r2" }, new[] { "r3" }, new[] { "r4" });
+            page.m_itiTable.m_sheet.SetValue(1, 0, false);
+            var table = new ItiLabelTable(1, 2, new RectangleF(0, 0, 200, 50)) { m_pDocument = page };
+            foreach (float x in new[] { 10f, 110f })
+            {
+                ItiRect cell = LabelBuilder.Rect("", "", new RectangleF(x, 10, 80, 30), 0);
+                cell.m_pDocument = page;
+                cell.TableFieldIndex = 1;
+                table.AddRect(cell);
+            }
+            page.m_listObjects.Add(table);
+
+            table.BeginRow = page.GetRowIdxOfPage(0);
+            Assert.Equal(new[] { "r0", "r2" }, table.m_listRects.ConvertAll(r => r.Text));
+            table.BeginRow = page.GetRowIdxOfPage(1);
+            Assert.Equal(new[] { "r3", "r4" }, table.m_listRects.ConvertAll(r => r.Text));
+            Assert.Equal(-1, page.GetRowIdxOfPage(2));
+        }
     }
 }

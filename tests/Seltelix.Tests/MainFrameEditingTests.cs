@@ -430,5 +430,26 @@ namespace Seltelix.Tests
                 WindowHelper.Close(frame);
             }
         }
+            [Fact]
+        public void TextFormulasShowAnEmptyResultAndTurnTheQuoteMarksBack()
+        {
+            Iti6Document doc = Label();
+            ItiRect empty = LabelBuilder.Rect("Empty", "", new RectangleF(200, 60, 120, 40), 5);
+            empty.Formula = "n3&n3";
+            ItiRect quote = LabelBuilder.Rect("Quote", "say \"hi\"", new RectangleF(200, 110, 120, 40), 6);
+            ItiRect echo = LabelBuilder.Rect("Echo", "", new RectangleF(200, 160, 120, 40), 7);
+            echo.Formula = "n6&n3";
+            doc.TabDocument.m_listObjects.AddRange(new[] { empty, quote, echo });
+            MainFrame frame = WindowHelper.Open(doc);
+            try
+            {
+                Assert.Equal("", Rect(frame, "Empty").Text);
+                Assert.Equal("say \"hi\"", Rect(frame, "Echo").Text);
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
     }
 }

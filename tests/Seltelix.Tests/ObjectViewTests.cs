@@ -40,16 +40,21 @@ namespace Seltelix.Tests
         }
 
         [Fact]
-        public void AnObjectNotPrintedIsLeftOutOnPaperButDrawnOnScreen()
+        public void AnObjectNotPrintedAndAGroupsOutlineAreLeftOutOnPaperButDrawnOnScreen()
         {
             var page = new ItiDocument();
             ItiRect rect = LabelBuilder.Rect("Rect1", "HIDDEN", new RectangleF(10, 10, 200, 40), 1);
             rect.IsPrinted = false;
             page.m_listObjects.Add(rect);
+            var group = new ItiGroup { m_bDrawOutLine = true };
+            group.AddMember(LabelBuilder.Rect("Member", "", new RectangleF(250, 150, 100, 100), 2));
+            page.m_listObjects.Add(group);
             var view = new ItiObjectView(page);
 
             Assert.True(WindowHelper.HasDarkPixel(Draw(view, false), new Rectangle(10, 10, 200, 40)));
+            Assert.NotEqual(Color.White.ToArgb(), Draw(view, false).GetPixel(251, 150).ToArgb());
             Assert.False(WindowHelper.HasDarkPixel(Draw(view, true), new Rectangle(0, 0, 400, 300)));
+            Assert.Equal(Color.White.ToArgb(), Draw(view, true).GetPixel(251, 150).ToArgb());
         }
 
         [Fact]
