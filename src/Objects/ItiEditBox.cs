@@ -54,6 +54,9 @@ namespace Seltelix.Objects
             m_itiRect = rect;
             RectangleF rc = rect.Region;
             Bounds = new Rectangle((int)rc.X, (int)rc.Y, Math.Max(20, (int)rc.Width), Math.Max(20, (int)rc.Height));
+            // 文字は表示してから入れる (Mono の RichTextBox は表示するときに文字の色を消す)
+            Enabled = true;
+            Visible = true;
             Clear();
             Font = new Font(string.IsNullOrEmpty(rect.GetFirstFontName()) ? ItiRegistry.AutoValue.FontName : rect.GetFirstFontName(), rect.GetFirstFontSize(), rect.GetFirstFontStyle());
             foreach (ItiTextRun run in rect.m_listRuns)
@@ -70,8 +73,6 @@ namespace Seltelix.Objects
             }
             WordWrap = !rect.NoWrap;
             m_state = EDITOR_STATE.EDITING;
-            Enabled = true;
-            Visible = true;
             Select(TextLength, 0);
             Focus();
         }

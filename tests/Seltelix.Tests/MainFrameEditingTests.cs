@@ -353,9 +353,11 @@ namespace Seltelix.Tests
         }
 
         [Fact]
-        public void AFontNameChosenWhileEditingKeepsTheSelectionsSizes()
+        public void AFontNameChosenWhileEditingKeepsTheSelectionsSizesAndColour()
         {
-            MainFrame frame = WindowHelper.Open(Label());
+            Iti6Document doc = Label();
+            ((ItiRect)doc.TabDocument.m_listObjects[0]).fontColor = Color.Red;
+            MainFrame frame = WindowHelper.Open(doc);
             try
             {
                 frame.workspace_MouseDoubleClick(frame.Workspace, new MouseEventArgs(MouseButtons.Left, 2, 20, 20, 0));
@@ -371,6 +373,7 @@ namespace Seltelix.Tests
 
                 Assert.Equal(new[] { 20f, 30f }, Rect(frame, "Rect1").m_listRuns.Select(run => run.m_fSize));
                 Assert.All(Rect(frame, "Rect1").m_listRuns, run => Assert.Equal(new Font("Serif", 10).Name, run.m_strFontName));
+                Assert.Equal(Color.Red.ToArgb(), Rect(frame, "Rect1").m_listRuns[0].m_color.ToArgb());
             }
             finally
             {
