@@ -314,10 +314,7 @@ namespace Seltelix.Objects
             switch (TextMode)
             {
                 case ItiRectTextMode.Formula:
-                    if (m_strNumerical != "")
-                    {
-                        FormatNumerical(out m_strTextFormat);
-                    }
+                    FormatNumerical(out m_strTextFormat);
                     m_strText = m_strTextFormat;
                     break;
                 case ItiRectTextMode.Table:
