@@ -1519,6 +1519,7 @@ namespace Seltelix
         }
 
         bool bFind = false;
+        string szFindPrinter = "";
 
         //プリンターチェック
         for (int printerloop = 0; printerloop < PrinterSettings.InstalledPrinters.Count; printerloop++)
@@ -1526,6 +1527,7 @@ namespace Seltelix
           if (PrinterSettings.InstalledPrinters[printerloop].Contains(itiDoc.TabDocument.m_strPrinterName))
           {
             bFind = true;
+            szFindPrinter = PrinterSettings.InstalledPrinters[printerloop];
             break;
           }
         }
@@ -1548,7 +1550,7 @@ namespace Seltelix
         }
         else if (!DefaultPrinter && PrinterName != "")
         {
-          printDocument.PrinterSettings.PrinterName = PrinterName;
+          printDocument.PrinterSettings.PrinterName = szFindPrinter;
         }
 
         try

@@ -471,6 +471,7 @@ namespace Seltelix
                 if (m_textEditor.State == EDITOR_STATE.EDITING)
                 {
                     m_textEditor.State = EDITOR_STATE.HIDE;
+                    RefreshProperty();
                     m_workspace.Invalidate();
                     return true;
                 }
@@ -537,13 +538,17 @@ namespace Seltelix
         }
 
         /// <summary>
-        /// 表示しているシートを読み込み直す
+        /// 表示しているシートとオブジェクト一覧を読み込み直す
         /// </summary>
         public void RefreshProperty()
         {
             if (m_fixSubTab == null)
             {
                 return;
+            }
+            if (form_view_objects != null && form_view_objects.IsHandleCreated)
+            {
+                form_view_objects.Restore();
             }
             if (m_fixSubTab.PropertyContainer.Visible)
             {

@@ -152,6 +152,18 @@ namespace Seltelix.Tests
         }
 
         [Fact]
+        public void PartOfAPrinterNamePrintsOnThatPrinter()
+        {
+            string strDir = LabelBuilder.TempDir();
+            string strLabel = MakeLabel(strDir);
+            DateTime since = DateTime.UtcNow;
+
+            Assert.Equal(0, Run(strDir, "-i", strLabel, "-p", "DF"));
+
+            Assert.Contains("old", string.Join("\f", WaitForPdfs(since, 1).Select(PdfText)));
+        }
+
+        [Fact]
         public void PagesAfterALabelTableArePrintedToo()
         {
             string strDir = LabelBuilder.TempDir();

@@ -144,11 +144,15 @@ namespace Seltelix.Tests
             {
                 FpSpread spread = frame.GetSpread();
                 Assert.Equal("alpha", Rect(frame, "Linked").Text);
+                frame.form_view_objects = new FormViewObjects();
+                frame.form_view_objects.Show();
+                frame.form_view_objects.Restore();
                 var pt = new Point(160, 3 * 20 + 5);
                 WindowHelper.Raise(spread, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0));
                 WindowHelper.Raise(spread, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0));
                 Assert.Equal(2, spread.ActiveSheet.ActiveRowIndex);
                 Assert.Equal("gamma", Rect(frame, "Linked").Text);
+                Assert.Equal("gamma", frame.form_view_objects.List.Items[3].SubItems[2].Text);
                 Assert.True(spread.ProcessInputKey(Keys.Enter));
             }
             finally
@@ -380,7 +384,7 @@ namespace Seltelix.Tests
                 WindowHelper.Close(frame);
             }
         }
-            [Fact]
+        [Fact]
         public void HidingTheEditorFromTheSheetsCommitsTheTextAndTheNextDoubleClickEditsAgain()
         {
             MainFrame frame = WindowHelper.Open(Label());
@@ -433,7 +437,7 @@ namespace Seltelix.Tests
                 WindowHelper.Close(frame);
             }
         }
-            [Fact]
+        [Fact]
         public void TextFormulasShowAnEmptyResultAndTurnTheQuoteMarksBack()
         {
             Iti6Document doc = Label();
