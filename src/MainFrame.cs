@@ -267,7 +267,6 @@ namespace Seltelix
             BuildFormulaSheet();
             LoadTablePanel();
             ShowProperty();
-            RefreshObjectRectList();
             m_workspace.Invalidate();
         }
 
