@@ -204,9 +204,10 @@ namespace Seltelix
                 return new PointF(96f, 96f);
             }
 
-            var graphics = Application.OpenForms[0].CreateGraphics();
-
-            return new PointF(graphics.DpiX, graphics.DpiY);
+            using (var graphics = Application.OpenForms[0].CreateGraphics())
+            {
+                return new PointF(graphics.DpiX, graphics.DpiY);
+            }
         }
     }
 
@@ -388,7 +389,7 @@ namespace Seltelix
     /// <returns>値が入っている場合はtrueを返し、それ以外はfalseを返す。</returns>
     public static bool IsNumeric(string strValue, bool bForce)
     {
-      if (strValue.Length < 1)
+      if (strValue.Length < 1 || strValue == "-")
       {
         return false;
       }
@@ -865,7 +866,7 @@ namespace Seltelix
               return true;
           }
 
-          if (!DefaultPrinter)
+          if (command_args[i] != "-dp")
           {
             i++;
           }
@@ -956,7 +957,7 @@ namespace Seltelix
       printDocument.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(PrintPageOfCommandLine);
 
       System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binaryFormatter =
-        new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+        new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter() { Binder = new ItiDocumentBinder() };
       FileStream fileStream = null;
       string szFileName = FileName;
       try
@@ -971,7 +972,7 @@ namespace Seltelix
           string szTP6 = szFileName + ".tp6";
           if (File.Exists(szFileName))
           {
-            szFileName = szTP5;
+            // 拡張子のないファイルがあれば、その名前のまま開く
           }
           else if (File.Exists(szTP6))
           {
@@ -1053,7 +1054,7 @@ namespace Seltelix
             if (IsTP4 || IsTP5)
             {
               itiDoc.CurrentPage = 0;
-              binaryFormatter.Deserialize(fileStream);
+              itiDoc.TabDocument = (ItiDocument)binaryFormatter.Deserialize(fileStream);
             }
             else
             {
@@ -1238,7 +1239,7 @@ namespace Seltelix
 
         //フォルダ－sheet順で名前の最後を__(undersoreで挿入)    digit=0でも同じ 
         string s = itiDoc.m_strFileName;
-        s = s.Substring(0, s.LastIndexOf(".")) + "_" + (nPage + 1).ToString();
+        s = s.Substring(0, s.Length - Path.GetExtension(s).Length) + "_" + (nPage + 1).ToString();
         itiDoc.TabDocument.m_strFileName = s;
 
         //オブジェクトの選択状態やテーブルリンクの矩形を取得
@@ -1534,7 +1535,7 @@ namespace Seltelix
 
         if (fpSpread != null
               && fpSpread.Sheets != null
-                && fpSpread.Sheets.Count > 1)
+                && fpSpread.Sheets.Count > 0)
         {
           nCurRowIdx = fpSpread.Sheets[0].ActiveRowIndex;
         }
@@ -1608,7 +1609,7 @@ namespace Seltelix
 
           if (fpSpread != null
                 && fpSpread.Sheets != null
-                  && fpSpread.Sheets.Count > 1)
+                  && fpSpread.Sheets.Count > 0)
           {
             fpSpread.Sheets[0].ActiveRowIndex = nCurRowIdx;
           }
@@ -1624,7 +1625,7 @@ namespace Seltelix
             }
             else if (drwObj is ItiCheck && (!IsobjTable || itiDoc.TabDocument.m_bIsBookPrintMode))
             {
-              (drwObj as ItiCheck).TableRowIndex = fpSpread.Sheets[0].ActiveRowIndex;
+              (drwObj as ItiCheck).TableRowIndex = nCurRowIdx;
             }
             else if (drwObj is ItiGroup)
             {
@@ -1637,7 +1638,7 @@ namespace Seltelix
                 }
                 else if (itigroup is ItiCheck && (!IsobjTable || itiDoc.TabDocument.m_bIsBookPrintMode))
                 {
-                  (itigroup as ItiCheck).TableRowIndex = fpSpread.Sheets[0].ActiveRowIndex;
+                  (itigroup as ItiCheck).TableRowIndex = nCurRowIdx;
                 }
               }
             }

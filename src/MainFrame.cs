@@ -201,7 +201,7 @@ namespace Seltelix
                 {
                     using (var stream = new FileStream(ItiApp.FileName, FileMode.Open, FileAccess.Read))
                     {
-                        doc = (Iti6Document)new BinaryFormatter().Deserialize(stream);
+                        doc = (Iti6Document)new BinaryFormatter { Binder = new ItiDocumentBinder() }.Deserialize(stream);
                     }
                     doc.m_strFileName = ItiApp.FileName;
                 }

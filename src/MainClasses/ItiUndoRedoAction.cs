@@ -747,7 +747,7 @@ namespace Seltelix.MainClasses
             int nDocIndex = ItiApp.MainFrame._iti6document.GetIndexOfDocument(doctoload2);
             if (nDocIndex < 0)
             {
-                nUndoCount = 0;
+                nRedoCount = 0;
                 doctoload2.m_listObjects.Clear();
                 doctoload2.m_listObjects = null;
                 return true;

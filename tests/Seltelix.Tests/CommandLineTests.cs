@@ -34,9 +34,14 @@ namespace Seltelix.Tests
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             using (Process process = Process.Start(info))
             {
-                string strError = process.StandardError.ReadToEnd();
-                Assert.True(process.WaitForExit(120000), "the program did not end");
-                Assert.DoesNotContain("Exception", strError);
+                var error = process.StandardError.ReadToEndAsync();
+                bool bEnded = process.WaitForExit(120000);
+                if (!bEnded)
+                {
+                    process.Kill();
+                }
+                Assert.True(bEnded, "the program did not end");
+                Assert.DoesNotContain("Exception", error.Result);
                 return process.ExitCode;
             }
         }
@@ -161,6 +166,57 @@ namespace Seltelix.Tests
             Assert.Equal(0, Run(strDir, "-i", strLabel, "-p", "DF"));
 
             Assert.Contains("old", string.Join("\f", WaitForPdfs(since, 1).Select(PdfText)));
+        }
+
+        [Fact]
+        public void OptionsAfterTheDefaultPrinterOptionKeepTheirValues()
+        {
+            string strDir = LabelBuilder.TempDir();
+            string strLabel = MakeLabel(strDir);
+            string strCsv = Path.Combine(strDir, "data.csv");
+            File.WriteAllText(strCsv, "Apple,120\r\nBanana,80\r\n", new UTF8Encoding(false));
+            DateTime since = DateTime.UtcNow;
+
+            Assert.Equal(0, Run(strDir, "-i", strLabel, "-dp", "-d", strCsv, "-r", "1"));
+
+            string strText = string.Join("\f", WaitForPdfs(since, 1).Select(PdfText));
+            Assert.Contains("Apple", strText);
+            Assert.DoesNotContain("Banana", strText);
+        }
+
+        [Fact]
+        public void AnExistingFileNamedWithoutExtensionIsReadUnderItsOwnName()
+        {
+            string strDir = LabelBuilder.TempDir();
+            string strLabel = Path.Combine(strDir, "label");
+            File.Copy(MakeLabel(strDir), strLabel);
+            DateTime since = DateTime.UtcNow;
+
+            Assert.Equal(0, Run(strDir, "-i", strLabel, "-p", "PDF"));
+
+            WaitForPdfs(since, 1);
+            string strLog = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TWAIN_LOG.log"));
+            Assert.EndsWith(": " + strLabel, strLog.TrimEnd());
+        }
+
+        [Fact]
+        public void PagesAfterACheckBoxWithNoDataTableArePrintedToo()
+        {
+            string strDir = LabelBuilder.TempDir();
+            var doc = new Iti6Document();
+            doc.TabDocument.BackgroundImage = LabelBuilder.Background(Color.White, 600, 400);
+            doc.TabDocument.m_listObjects.Add(new ItiCheck { Region = new RectangleF(20, 20, 30, 30) });
+            var page2 = new ItiDocument { BackgroundImage = LabelBuilder.Background(Color.White, 600, 400) };
+            page2.m_listObjects.Add(LabelBuilder.Rect("Text", "PageTwo", new RectangleF(20, 20, 300, 40), 1));
+            doc.CurrentPage = 1;
+            doc.TabDocument = page2;
+            string strLabel = Path.Combine(strDir, "label.tp6");
+            LabelBuilder.Save(doc, strLabel);
+            DateTime since = DateTime.UtcNow;
+
+            Run(strDir, "-i", strLabel, "-a", "-p", "PDF");
+
+            Assert.Contains("PageTwo", string.Join("\f", WaitForPdfs(since, 2).Select(PdfText)));
         }
 
         [Fact]

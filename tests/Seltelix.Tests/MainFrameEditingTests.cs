@@ -244,21 +244,8 @@ namespace Seltelix.Tests
                 WindowHelper.Click(frame, new PointF(20, 120));
                 WindowHelper.Find<CheckBox>(frame, "chk_edit_formula").Checked = true;
                 WindowHelper.Find<TextBox>(frame, "txtFormula").Text = "\"Rect1\"+*";
-                string strDialog = null;
-                var timer = new Timer { Interval = 300 };
-                timer.Tick += (sender, e) =>
-                {
-                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                    if (dialog != null)
-                    {
-                        timer.Stop();
-                        strDialog = dialog.Text;
-                        dialog.Close();
-                    }
-                };
-                timer.Start();
-                WindowHelper.Raise(WindowHelper.Find<Button>(frame, "btnSettle"), "OnClick", System.EventArgs.Empty);
-                timer.Dispose();
+                string strDialog = WindowHelper.CloseDialogOf(() =>
+                    WindowHelper.Raise(WindowHelper.Find<Button>(frame, "btnSettle"), "OnClick", System.EventArgs.Empty));
 
                 Assert.NotNull(strDialog);
                 Assert.Equal("", Rect(frame, "Sum").Formula);

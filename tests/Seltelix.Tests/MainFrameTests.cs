@@ -57,6 +57,25 @@ namespace Seltelix.Tests
         }
 
         [Fact]
+        public void ALabelHoldingAValueOfAnotherTypeIsNotOpened()
+        {
+            Iti6Document doc = TwoPageLabel();
+            doc.TabDocument.m_itiTable.m_sheet = LabelBuilder.Table(new[] { "a" });
+            doc.TabDocument.m_itiTable.m_sheet.SetValue(0, 1, new System.Version(1, 2));
+            MainFrame frame = null;
+            string strDialog = WindowHelper.CloseDialogOf(() => frame = WindowHelper.Open(doc));
+            try
+            {
+                Assert.NotNull(strDialog);
+                Assert.Empty(frame.Document.m_listObjects);
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+
+        [Fact]
         public void BoldInTheTextSheetAppliesToEverySelectedObjectAsOneUndoStep()
         {
             MainFrame frame = WindowHelper.Open(TwoPageLabel());
@@ -117,6 +136,30 @@ namespace Seltelix.Tests
 
                 frame.menuEditRedo_Click(null, System.EventArgs.Empty);
                 Assert.Equal(FontStyle.Bold, RectAt(frame, 0).GetFirstFontStyle());
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+
+        [Fact]
+        public void RedoOfAPageNoLongerOpenKeepsTheUndoSteps()
+        {
+            MainFrame frame = WindowHelper.Open(TwoPageLabel());
+            try
+            {
+                WindowHelper.Click(frame, new PointF(20, 20));
+                WindowHelper.Find<CheckBox>(frame, "checkBoxFontBold").Checked = true;
+                WindowHelper.Find<CheckBox>(frame, "checkBoxFontBold").Checked = false;
+                frame.menuEditUndo_Click(null, System.EventArgs.Empty);
+                frame.OpenDocument(TwoPageLabel());
+                int nUndo = ItiUndoRedoAction.UndoCount;
+
+                frame.menuEditRedo_Click(null, System.EventArgs.Empty);
+
+                Assert.Equal(nUndo, ItiUndoRedoAction.UndoCount);
+                Assert.Equal(0, ItiUndoRedoAction.RedoCount);
             }
             finally
             {

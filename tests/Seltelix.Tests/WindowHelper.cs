@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Seltelix.MainClasses;
@@ -62,6 +63,30 @@ namespace Seltelix.Tests
         public static void PressEnter(Control control)
         {
             Raise(control, "OnKeyDown", new KeyEventArgs(Keys.Return));
+        }
+
+        /// <summary>
+        /// Runs the action and closes the dialog (a message box) it shows; returns its caption, or
+        /// null when none showed.
+        /// </summary>
+        public static string CloseDialogOf(Action action)
+        {
+            string strDialog = null;
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (sender, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (dialog != null)
+                {
+                    timer.Stop();
+                    strDialog = dialog.Text;
+                    dialog.Close();
+                }
+            };
+            timer.Start();
+            action();
+            timer.Dispose();
+            return strDialog;
         }
 
         public static Bitmap Snapshot(MainFrame frame)
