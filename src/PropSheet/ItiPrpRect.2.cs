@@ -940,6 +940,7 @@ namespace Seltelix.PropSheet
                     clip.Union(rect.ClipRegion());
                 }
                 ItiApp.MainFrame.Workspace.Invalidate(clip);
+                clip.Dispose();
                 ItiRegistry.AutoValue.FontAutoSize = checkBoxFontSizeAuto.Checked;
 
                 // IsLoading brackets this assignment so that a handler guarded by it ignores the
@@ -1017,6 +1018,7 @@ namespace Seltelix.PropSheet
                     clip.Union(rect.ClipRegion());
                 }
                 ItiApp.MainFrame.Workspace.Invalidate(clip);
+                clip.Dispose();
 
                 ItiApp.MainFrame._iti6document.IsModified = true;
                 ItiApp.MainFrame.UpdateToolStrip();

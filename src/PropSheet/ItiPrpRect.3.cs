@@ -469,13 +469,13 @@ namespace Seltelix.PropSheet
             {
                 return;
             }
-            // The entered value goes to the box after converting it with convertHResolution.
+            // The entered value goes to the box after converting it with convertVResolution.
             var lineSpace = Convert.ToSingle(numericUpDownLineSpace.Value);
             if (ItiApp.MainFrame.TextEditor.State == EDITOR_STATE.EDITING)
             {
                 // While editing, the editor takes the converted value and the control keeps the
                 // entered one.
-                ItiApp.MainFrame.TextEditor.LineSpace = convertHResolution(lineSpace, false);
+                ItiApp.MainFrame.TextEditor.LineSpace = convertVResolution(lineSpace, false);
                 IsLoading = true;
                 numericUpDownLineSpace.Value = Convert.ToDecimal(lineSpace);
                 IsLoading = false;
@@ -485,7 +485,7 @@ namespace Seltelix.PropSheet
                 var region = new Region();
                 foreach (var rect in m_itiListRect)
                 {
-                    rect.LineSpace = convertHResolution(lineSpace, false);
+                    rect.LineSpace = convertVResolution(lineSpace, false);
                     region.Union(rect.ClipRegion());
                 }
                 IsLoading = true;

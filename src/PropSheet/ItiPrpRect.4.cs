@@ -532,7 +532,7 @@ namespace Seltelix.PropSheet
 
         //***********************end the property panel focus event
 
-        private ItiTextAlignment GetAlignHorizonal()
+        private ItiTextAlignment GetAlignVertical()
         {
             if (rd_v_bottom.Checked)
             {
@@ -554,7 +554,7 @@ namespace Seltelix.PropSheet
             return ItiTextAlignment.none;
         }
 
-        private ItiTextAlignment GetAlignVertical()
+        private ItiTextAlignment GetAlignHorizonal()
         {
             if (rd_h_right.Checked)
             {
@@ -732,19 +732,19 @@ namespace Seltelix.PropSheet
                 // An empty column label falls back to the header cell text.
                 if (strTmpData.Length < 1)
                 {
-                    strTmpData = (string)spread.Sheets[0].ColumnHeader.Cells.Get(0, i).Value;
+                    strTmpData = Convert.ToString(spread.Sheets[0].ColumnHeader.Cells.Get(0, i).Value);
                 }
 
                 int cnt = 0;
                 for (int j = 0; j < comboBoxField.Items.Count; j++)
                 {
-                    if (comboBoxField.Items[j].ToString() == strTmpData)
+                    if (comboBoxField.Items[j].ToString() == strTmpData || comboBoxField.Items[j].ToString().StartsWith(strTmpData + "("))
                     {
                         cnt++;
                     }
                 }
-                // A repeated name gets the count of exact matches already listed, so the second
-                // "Name" is added as "Name(1)".
+                // A repeated name gets the count of that name already listed, with or without a
+                // suffix, so the second "Name" is added as "Name(1)" and the third as "Name(2)".
                 if (cnt > 0)
                 {
                     strTmpData += "(" + cnt + ")";

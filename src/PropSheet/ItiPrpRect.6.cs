@@ -108,6 +108,12 @@ namespace Seltelix.PropSheet
                 // bIsChanged is cleared first; the text is converted back with the false branch
                 // before SetFormula reads it.
                 txtFormula.Text = NomalizeFormula(txtFormula.Text, false);
+                // The undo step is taken here, before SetFormula changes the rects, under the same
+                // rule as btnSettle_Click, which then takes none for the formula box.
+                if ("" != str_old_formula || "" != txtFormula.Text)
+                {
+                    MainClasses.ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, Int32.MaxValue);
+                }
                 if (SetFormula(true))
                 {
                     if (txtFormula.Text == "")
@@ -129,8 +135,7 @@ namespace Seltelix.PropSheet
                 }
                 e.Handled = true;
                 e.SuppressKeyPress = true;
-                // Settle runs even when SetFormula failed; it adds the undo step and calls
-                // SetFormula again.
+                // Settle runs even when SetFormula failed; it calls SetFormula again.
                 btnSettle_Click(sender, e);
             }
         }
@@ -160,9 +165,9 @@ namespace Seltelix.PropSheet
             }
             else
             {
-                if (szFormula.Substring(szFormula.Length - 1, 1).IndexOf(strBracketClose) != -1)
+                if (strBracketClose.IndexOf(szFormula.Substring(szFormula.Length - 1, 1)) != -1)
                 {
-                    szFormula = szFormula.Substring(szFormula.Length - 1, 1);
+                    szFormula = szFormula.Substring(0, szFormula.Length - 1);
                 }
                 else
                 {
@@ -241,8 +246,11 @@ namespace Seltelix.PropSheet
             }
 
             // The undo step is recorded before SetFormula, so it is added even when the formula is
-            // rejected.
-            MainClasses.ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, Int32.MaxValue);
+            // rejected. Enter in the formula box has recorded it already.
+            if (sender != txtFormula)
+            {
+                MainClasses.ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, Int32.MaxValue);
+            }
             if (SetFormula(true))
             {
                 if (txtFormula.Text == "")
@@ -256,6 +264,7 @@ namespace Seltelix.PropSheet
                         clip.Union(rect.ClipRegion());
                     }
                     ItiApp.MainFrame.Workspace.Invalidate(clip);
+                    clip.Dispose();
                 }
                 RestoreProperties();
                 ItiApp.MainFrame.UpdateToolStrip();
@@ -558,11 +567,11 @@ namespace Seltelix.PropSheet
 
                     string strTemp = st;
                     strTemp = st.Replace("\n", "");
-                    strTemp = st.Replace("\r", "");
-                    strTemp = st.Replace("^þ^", "\\n");
-                    strTemp = st.Replace("^ý^", "\\\\");
-                    strTemp = st.Replace("^ü^", "\\'");
-                    strTemp = st.Replace("^ú^", "\"");
+                    strTemp = strTemp.Replace("\r", "");
+                    strTemp = strTemp.Replace("^þ^", "\\n");
+                    strTemp = strTemp.Replace("^ý^", "\\\\");
+                    strTemp = strTemp.Replace("^ü^", "\\'");
+                    strTemp = strTemp.Replace("^ú^", "\"");
                     strInput = strInput.Replace(st, strTemp);
                 }
                 return strInput;
@@ -845,6 +854,7 @@ namespace Seltelix.PropSheet
 
             // Repaints the collected regions even after an error.
             ItiApp.MainFrame.Workspace.Invalidate(clip);
+            clip.Dispose();
 
             // Only this path can report failure; with bAllowEmptyFormula false the result is true
             // whatever happened.

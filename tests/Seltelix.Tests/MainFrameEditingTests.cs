@@ -188,6 +188,66 @@ namespace Seltelix.Tests
         }
 
         [Fact]
+        public void EnterInTheFormulaBoxTurnsTheMarksBackAndIsUndoneInOneStep()
+        {
+            MainFrame frame = WindowHelper.Open(Label());
+            try
+            {
+                WindowHelper.Click(frame, new PointF(20, 120));
+                WindowHelper.Find<CheckBox>(frame, "chk_edit_formula").Checked = true;
+                var formula = WindowHelper.Find<TextBox>(frame, "txtFormula");
+                formula.Text = "'a^ý^b^þ^c'";
+                PressReturn(formula);
+                Assert.Equal("'a\\\\b\\nc'", Rect(frame, "Sum").FormulaText);
+
+                frame.menuEditUndo_Click(null, System.EventArgs.Empty);
+
+                Assert.Equal("", Rect(frame, "Sum").FormulaText);
+                Assert.Equal("", Rect(frame, "Sum").Formula);
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+
+        [Fact]
+        public void BackAfterAClosingBracketRemovesOnlyTheBracket()
+        {
+            MainFrame frame = WindowHelper.Open(Label());
+            try
+            {
+                WindowHelper.Click(frame, new PointF(20, 120));
+                WindowHelper.Find<CheckBox>(frame, "chk_edit_formula").Checked = true;
+                WindowHelper.Find<TextBox>(frame, "txtFormula").Text = "(1+3)";
+                WindowHelper.Raise(WindowHelper.Find<Button>(frame, "btnBack"), "OnClick", System.EventArgs.Empty);
+
+                Assert.Equal("(1+3", WindowHelper.Find<TextBox>(frame, "txtFormula").Text);
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+
+        [Fact]
+        public void ALinkedObjectsSheetListsTheFieldsOfATableWithNoColumnNames()
+        {
+            MainFrame frame = WindowHelper.Open(Label());
+            try
+            {
+                WindowHelper.Click(frame, new PointF(210, 20));
+
+                Assert.Single(WindowHelper.Find<ComboBox>(frame, "comboBoxField").Items);
+                Assert.Equal(CheckState.Checked, WindowHelper.Find<CheckBox>(frame, "checkBoxLinkTable").CheckState);
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+
+        [Fact]
         public void ClickingAnObjectWhileTheFormulaTabWaitsPutsItsNameInTheFormula()
         {
             MainFrame frame = WindowHelper.Open(Label());

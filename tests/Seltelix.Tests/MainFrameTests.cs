@@ -101,7 +101,7 @@ namespace Seltelix.Tests
         }
 
         [Fact]
-        public void ANewXAndWidthInTheSizeSheetMoveAndResizeTheObject()
+        public void ANewXAndWidthInTheSizeSheetMoveAndResizeTheObjectAndABlankWidthKeepsEachWidth()
         {
             MainFrame frame = WindowHelper.Open(TwoPageLabel());
             try
@@ -114,6 +114,16 @@ namespace Seltelix.Tests
                 WindowHelper.PressEnter(x);
 
                 Assert.Equal(new RectangleF(30, 10, 200, 40), RectAt(frame, 0).Region);
+
+                frame.View.select_object(RectAt(frame, 1), true);
+                frame.ShowProperty();
+                Assert.Equal("", width.Text);
+                x.Text = "50";
+                WindowHelper.PressEnter(x);
+
+                Assert.Equal(new RectangleF(50, 10, 200, 40), RectAt(frame, 0).Region);
+                Assert.Equal(new RectangleF(50, 100, 120, 40), RectAt(frame, 1).Region);
+                Assert.Equal("", width.Text);
             }
             finally
             {

@@ -455,8 +455,14 @@ namespace Seltelix.PropSheet.Commons
                 }
                 return;
             }
-            // Each focus loss with text present applies the values and records an undo step, even
-            // if nothing was edited.
+            // A focus loss applies the values and records an undo step only when the text differs
+            // from the value the field held when it got the focus.
+            string strName = ((Control)sender).Name;
+            float fPrev = strName == "numericX" ? fPrevX : strName == "numericY" ? fPrevY : strName == "numericWidth" ? fPrevWidth : fPrevHeight;
+            if (((Control)sender).Text == Convert.ToString(fPrev))
+            {
+                return;
+            }
             numericX_GotFocus(sender, new EventArgs());
 
             try
@@ -655,7 +661,8 @@ namespace Seltelix.PropSheet.Commons
                 PointF ptObjSize = new Point();
 
                 // Mantis ID 0004571
-                if (float.TryParse(numericWidth.Text, out fValue))
+                bool bWidthChanged = float.TryParse(numericWidth.Text, out fValue);
+                if (bWidthChanged)
                 {
                     if (fValue > MaxLength)
                     {
@@ -665,7 +672,8 @@ namespace Seltelix.PropSheet.Commons
                     ptObjSize.X = fValue;
                 }
 
-                if (float.TryParse(numericHeight.Text, out fValue))
+                bool bHeightChanged = float.TryParse(numericHeight.Text, out fValue);
+                if (bHeightChanged)
                 {
                     if (fValue > MaxLength)
                     {
@@ -677,13 +685,14 @@ namespace Seltelix.PropSheet.Commons
                 ptObjSize = ItiDocument.GetValueInPixel(ptObjSize);
                 SizeF szObjSize = new SizeF(ptObjSize.X, ptObjSize.Y);
 
-                // Sizes below one pixel after conversion are raised to 1, so 0.4 becomes 1.
-                if (szObjSize.Width < 1)
+                // Entered sizes below one pixel after conversion are raised to 1, so 0.4 becomes 1.
+                // A blank field (mixed values) stays 0, which keeps each object's own size below.
+                if (bWidthChanged && szObjSize.Width < 1)
                 {
                     szObjSize.Width = 1.0f;
                 }
 
-                if (szObjSize.Height < 1)
+                if (bHeightChanged && szObjSize.Height < 1)
                 {
                     szObjSize.Height = 1.0f;
                 }
@@ -692,8 +701,8 @@ namespace Seltelix.PropSheet.Commons
                 ptObjSize = ItiDocument.GetValueInCurrentUnit(new PointF(szObjSize.Width, szObjSize.Height), true);
                 // Setting Text here fires numericWidth_TextChanged with IsLoading false; with the
                 // lock on, it rescales height, and the next line then overwrites that.
-                numericWidth.Text = Convert.ToString(ptObjSize.X);
-                numericHeight.Text = Convert.ToString(ptObjSize.Y);
+                numericWidth.Text = bWidthChanged ? Convert.ToString(ptObjSize.X) : "";
+                numericHeight.Text = bHeightChanged ? Convert.ToString(ptObjSize.Y) : "";
 
                 // Save undo redo.
                 MainClasses.ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
@@ -702,9 +711,11 @@ namespace Seltelix.PropSheet.Commons
                 // offset in the next loop reads the new height.
                 foreach (ItiDrawObject theItiObj in ItiApp.MainFrame.View.SelctedObjectAll)
                 {
-                    // Checked is also true while the box is Indeterminate, so a mixed selection
-                    // gets the lock turned on for every object here.
-                    theItiObj.SetLockRate = checkMatainRate.Checked;
+                    // An Indeterminate box (mixed selection) leaves each object's lock as it is.
+                    if (checkMatainRate.CheckState != CheckState.Indeterminate)
+                    {
+                        theItiObj.SetLockRate = checkMatainRate.Checked;
+                    }
 
                     // Rotatable objects take the new Size; the others get a new Region at the same
                     // location. Either way, a value of 0.01 or less keeps the current dimension.
