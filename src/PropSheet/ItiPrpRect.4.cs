@@ -168,8 +168,13 @@ namespace Seltelix.PropSheet
         {
             // SelectionChangeCommitted fires only for a user pick, not when code sets the
             // selection. The flag lets SelectedIndexChanged ignore changes made while loading, and
-            // that handler clears it once used.
+            // that handler clears it once used. Where SelectedIndexChanged came first (Mono), the
+            // pick is applied here; the font name and size lists do the same.
             bIsUserMouseClick = true;
+            if (sender == comboBoxField)
+            {
+                comboBoxField_SelectedIndexChanged(sender, e);
+            }
         }
 
         private void comboBoxField_SelectedIndexChanged(object sender, EventArgs e)
@@ -282,6 +287,7 @@ namespace Seltelix.PropSheet
         private void comboBoxFontName_SelectionChangeCommitted(object sender, EventArgs e)
         {
             bIsUserMouseClick = true;
+            comboBoxFontName_SelectedIndexChanged(sender, e);
         }
 
         private void comboBoxFontSize_KeyDown(object sender, KeyEventArgs e)
@@ -308,6 +314,7 @@ namespace Seltelix.PropSheet
         private void comboBoxFontSize_SelectionChangeCommitted(object sender, EventArgs e)
         {
             bIsUserMouseClick = true;
+            comboBoxFontSize_SelectedIndexChanged(sender, e);
         }
 
         private void comboBoxFontSize_SelectedIndexChanged(object sender, EventArgs e)

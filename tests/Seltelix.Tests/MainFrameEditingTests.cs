@@ -231,15 +231,43 @@ namespace Seltelix.Tests
         }
 
         [Fact]
-        public void ALinkedObjectsSheetListsTheFieldsOfATableWithNoColumnNames()
+        public void ALinkedObjectsSheetListsTheFieldsOfATableWithNoColumnNamesAndAPickedFieldIsShown()
+        {
+            Iti6Document doc = Label();
+            doc.TabDocument.m_itiTable.m_sheet = LabelBuilder.Table(new[] { "alpha", "one" }, new[] { "beta", "two" });
+            MainFrame frame = WindowHelper.Open(doc);
+            try
+            {
+                WindowHelper.Click(frame, new PointF(210, 20));
+                var field = WindowHelper.Find<ComboBox>(frame, "comboBoxField");
+                Assert.Equal(2, field.Items.Count);
+                Assert.Equal(CheckState.Checked, WindowHelper.Find<CheckBox>(frame, "checkBoxLinkTable").CheckState);
+
+                WindowHelper.Pick(field, 1);
+
+                Assert.Equal("one", Rect(frame, "Linked").Text);
+            }
+            finally
+            {
+                WindowHelper.Close(frame);
+            }
+        }
+
+        [Fact]
+        public void AFontNameAndSizePickedFromTheirListsReachTheObject()
         {
             MainFrame frame = WindowHelper.Open(Label());
             try
             {
-                WindowHelper.Click(frame, new PointF(210, 20));
+                WindowHelper.Click(frame, new PointF(20, 20));
+                var name = WindowHelper.Find<ComboBox>(frame, "comboBoxFontName");
+                string strFont = name.Items.Cast<string>().First(font => font != Rect(frame, "Rect1").fontName);
+                WindowHelper.Pick(name, name.Items.IndexOf(strFont));
+                var size = WindowHelper.Find<ComboBox>(frame, "comboBoxFontSize");
+                WindowHelper.Pick(size, size.Items.IndexOf("36"));
 
-                Assert.Single(WindowHelper.Find<ComboBox>(frame, "comboBoxField").Items);
-                Assert.Equal(CheckState.Checked, WindowHelper.Find<CheckBox>(frame, "checkBoxLinkTable").CheckState);
+                Assert.Equal(strFont, Rect(frame, "Rect1").fontName);
+                Assert.Equal(36f, Rect(frame, "Rect1").fontSize);
             }
             finally
             {

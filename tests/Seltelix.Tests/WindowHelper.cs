@@ -60,6 +60,16 @@ namespace Seltelix.Tests
             Application.DoEvents();
         }
 
+        /// <summary>
+        /// Picks an item of a list as a click does under Mono: the index changes, then the pick
+        /// is committed.
+        /// </summary>
+        public static void Pick(ComboBox combo, int nIndex)
+        {
+            combo.SelectedIndex = nIndex;
+            Raise(combo, "OnSelectionChangeCommitted", EventArgs.Empty);
+        }
+
         public static void PressEnter(Control control)
         {
             Raise(control, "OnKeyDown", new KeyEventArgs(Keys.Return));
