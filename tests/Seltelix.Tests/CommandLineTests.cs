@@ -72,6 +72,20 @@ namespace Seltelix.Tests
         }
 
         /// <summary>
+        /// Adds a second page that shows "PageTwo" to a one-page label, and saves it.
+        /// </summary>
+        private static string SaveWithASecondPage(string strDir, Iti6Document doc)
+        {
+            var page2 = new ItiDocument { BackgroundImage = LabelBuilder.Background(Color.White, 600, 400) };
+            page2.m_listObjects.Add(LabelBuilder.Rect("Text", "PageTwo", new RectangleF(20, 20, 300, 40), 1));
+            doc.CurrentPage = 1;
+            doc.TabDocument = page2;
+            string strLabel = Path.Combine(strDir, "label.tp6");
+            LabelBuilder.Save(doc, strLabel);
+            return strLabel;
+        }
+
+        /// <summary>
         /// Waits until the printer's queue is empty and at least nCount PDFs were written since
         /// the given time, and returns them in the order they were written.
         /// </summary>
@@ -206,12 +220,7 @@ namespace Seltelix.Tests
             var doc = new Iti6Document();
             doc.TabDocument.BackgroundImage = LabelBuilder.Background(Color.White, 600, 400);
             doc.TabDocument.m_listObjects.Add(new ItiCheck { Region = new RectangleF(20, 20, 30, 30) });
-            var page2 = new ItiDocument { BackgroundImage = LabelBuilder.Background(Color.White, 600, 400) };
-            page2.m_listObjects.Add(LabelBuilder.Rect("Text", "PageTwo", new RectangleF(20, 20, 300, 40), 1));
-            doc.CurrentPage = 1;
-            doc.TabDocument = page2;
-            string strLabel = Path.Combine(strDir, "label.tp6");
-            LabelBuilder.Save(doc, strLabel);
+            string strLabel = SaveWithASecondPage(strDir, doc);
             DateTime since = DateTime.UtcNow;
 
             Run(strDir, "-i", strLabel, "-a", "-p", "PDF");
@@ -231,12 +240,7 @@ namespace Seltelix.Tests
             table.AddRect(cell);
             doc.TabDocument.m_listObjects.Add(table);
             doc.TabDocument.m_itiTable.m_sheet = LabelBuilder.Table(new[] { "First" }, new[] { "Second" });
-            var page2 = new ItiDocument { BackgroundImage = LabelBuilder.Background(Color.White, 600, 400) };
-            page2.m_listObjects.Add(LabelBuilder.Rect("Text", "PageTwo", new RectangleF(20, 20, 300, 40), 1));
-            doc.CurrentPage = 1;
-            doc.TabDocument = page2;
-            string strLabel = Path.Combine(strDir, "label.tp6");
-            LabelBuilder.Save(doc, strLabel);
+            string strLabel = SaveWithASecondPage(strDir, doc);
             DateTime since = DateTime.UtcNow;
 
             Run(strDir, "-i", strLabel, "-t", "1,2", "-p", "PDF");
