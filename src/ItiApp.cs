@@ -264,7 +264,7 @@ namespace Seltelix
       }
       catch (Exception e)
       {
-        WriteBJYLogFile(e.ToString());
+        WriteLogFile(e.ToString());
       }
     }
 
@@ -296,7 +296,7 @@ namespace Seltelix
       }
       catch (Exception e)
       {
-        WriteBJYLogFile(e.ToString());
+        WriteLogFile(e.ToString());
       }
 
       //アプリケーションディレクトリにあるTWAIN_LOG.logファイルを削除
@@ -310,7 +310,7 @@ namespace Seltelix
       }
       catch (Exception e)
       {
-        WriteBJYLogFile(e.ToString());
+        WriteLogFile(e.ToString());
       }
       
       try
@@ -331,7 +331,7 @@ namespace Seltelix
                           MessageBoxButtons.OK,
                           MessageBoxIcon.Asterisk);
         }
-        WriteBJYLogFile(e.ToString());
+        WriteLogFile(e.ToString());
       }
 
       MainClasses.ItiUndoRedoAction.ClearHistory();
@@ -359,10 +359,10 @@ namespace Seltelix
     }
 
     /// <summary>
-    /// WriteBJYLogFile メソッド
+    /// WriteLogFile メソッド
     /// </summary>
     /// <param name="strWrite">出力する文字列</param>
-    internal static void WriteBJYLogFile(string strWrite)
+    internal static void WriteLogFile(string strWrite)
     {
       try
       {
@@ -510,7 +510,7 @@ namespace Seltelix
       }
       catch (Exception ex)
       {
-        WriteBJYLogFile(ex.ToString());
+        WriteLogFile(ex.ToString());
       }
 
       return szFontList;
@@ -882,13 +882,13 @@ namespace Seltelix
       }
       catch (FormatException ex)
       {
-        WriteBJYLogFile(ex.Message);
+        WriteLogFile(ex.Message);
         MessageBox.Show("正確な値を入力してください。", Application.ProductName);
         return false;
       }
       catch (Exception ex)
       {
-        WriteBJYLogFile(ex.Message);
+        WriteLogFile(ex.Message);
         MessageBox.Show(ex.Message, Application.ProductName);
         return false;
       }
@@ -1646,7 +1646,7 @@ namespace Seltelix
         }
         catch (Exception ex)
         {
-          WriteBJYLogFile(ex.ToString());
+          WriteLogFile(ex.ToString());
           return false;
         }
       }
@@ -1856,7 +1856,7 @@ namespace Seltelix
       }
       catch (Exception ex)
       {
-        WriteBJYLogFile(ex.ToString());
+        WriteLogFile(ex.ToString());
       }
     }
     #endregion COMMAND LINE

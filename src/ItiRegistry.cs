@@ -38,7 +38,7 @@ namespace Seltelix
             }
             catch (Exception ex)
             {
-                ItiApp.WriteBJYLogFile(ex.ToString());
+                ItiApp.WriteLogFile(ex.ToString());
             }
         }
 
@@ -69,7 +69,7 @@ namespace Seltelix
             }
             catch (Exception ex)
             {
-                ItiApp.WriteBJYLogFile(ex.ToString());
+                ItiApp.WriteLogFile(ex.ToString());
             }
         }
 

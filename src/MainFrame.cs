@@ -207,7 +207,7 @@ namespace Seltelix
                 }
                 catch (Exception ex)
                 {
-                    ItiApp.WriteBJYLogFile(ex.ToString());
+                    ItiApp.WriteLogFile(ex.ToString());
                     MessageBox.Show(Properties.Resources.FileOpenError0 + "\n" + ex.Message, Application.ProductName);
                 }
             }

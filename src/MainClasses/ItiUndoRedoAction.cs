@@ -55,7 +55,7 @@ namespace Seltelix.MainClasses
                 }
                 catch (Exception ex)
                 {
-                    ItiApp.WriteBJYLogFile(ex.ToString());
+                    ItiApp.WriteLogFile(ex.ToString());
                 }
             }
             for (int i = 0; i < RedoCount; i++)
@@ -67,7 +67,7 @@ namespace Seltelix.MainClasses
                 }
                 catch (Exception ex)
                 {
-                    ItiApp.WriteBJYLogFile(ex.ToString());
+                    ItiApp.WriteLogFile(ex.ToString());
                 }
             }
             nUndoCount = 0;
@@ -137,7 +137,7 @@ namespace Seltelix.MainClasses
                         }
                         catch (Exception ex)
                         {
-                            ItiApp.WriteBJYLogFile(ex.ToString());
+                            ItiApp.WriteLogFile(ex.ToString());
                         }
                     }
                     nRedoCount = 0;
@@ -146,7 +146,7 @@ namespace Seltelix.MainClasses
             }
             catch(Exception ex)
             {
-                ItiApp.WriteBJYLogFile(ex.ToString());
+                ItiApp.WriteLogFile(ex.ToString());
             }
         }
 
@@ -243,7 +243,7 @@ namespace Seltelix.MainClasses
             }
             catch (Exception ex)
             {
-                ItiApp.WriteBJYLogFile(ex.ToString());
+                ItiApp.WriteLogFile(ex.ToString());
             }
             // Undo moves this counter up and Add and Redo move it down, so it tracks the net
             // number of steps away from a reference state.
@@ -516,7 +516,7 @@ namespace Seltelix.MainClasses
             }
             catch (Exception ex)
             {
-                ItiApp.WriteBJYLogFile(ex.ToString());
+                ItiApp.WriteLogFile(ex.ToString());
             }
             // The counter still moves up as in Undo, although no redo step was written.
             ItiApp.MainFrame.m_nUndoRedoCounter++;
@@ -796,7 +796,7 @@ namespace Seltelix.MainClasses
             }
             catch (Exception ex)
             {
-                ItiApp.WriteBJYLogFile(ex.ToString());
+                ItiApp.WriteLogFile(ex.ToString());
             }
             ItiApp.MainFrame.m_nUndoRedoCounter = ItiApp.MainFrame.m_nUndoRedoCounter - 1;
 

@@ -235,7 +235,7 @@ namespace Seltelix.Objects
         /// </summary>
         public bool OpenItipro3File(string strFileName)
         {
-            ItiApp.WriteBJYLogFile("旧形式のファイルは読み込めません: " + strFileName);
+            ItiApp.WriteLogFile("旧形式のファイルは読み込めません: " + strFileName);
             return false;
         }
 

@@ -41,7 +41,7 @@ namespace Seltelix.Objects
             }
             catch (Exception ex)
             {
-                ItiApp.WriteBJYLogFile(ex.ToString());
+                ItiApp.WriteLogFile(ex.ToString());
                 return false;
             }
         }
@@ -72,7 +72,7 @@ namespace Seltelix.Objects
             }
             catch (Exception ex)
             {
-                ItiApp.WriteBJYLogFile(ex.ToString());
+                ItiApp.WriteLogFile(ex.ToString());
                 return false;
             }
         }

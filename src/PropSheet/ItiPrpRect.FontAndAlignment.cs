@@ -269,7 +269,7 @@ namespace Seltelix.PropSheet
             }
             catch (Exception exception)
             {
-                ItiApp.WriteBJYLogFile(exception.ToString());
+                ItiApp.WriteLogFile(exception.ToString());
             }
         }
 
@@ -677,7 +677,7 @@ namespace Seltelix.PropSheet
                 }
                 catch (Exception ex)
                 {
-                    ItiApp.WriteBJYLogFile(ex.ToString());
+                    ItiApp.WriteLogFile(ex.ToString());
                 }
             }
             else

@@ -493,7 +493,7 @@ namespace Seltelix.PropSheet
             }
             catch (Exception ex)
             {
-                ItiApp.WriteBJYLogFile(ex.ToString());
+                ItiApp.WriteLogFile(ex.ToString());
             }
         }
 
@@ -646,7 +646,7 @@ namespace Seltelix.PropSheet
                         }
                         catch (Exception e)
                         {
-                            ItiApp.WriteBJYLogFile(e.ToString());
+                            ItiApp.WriteLogFile(e.ToString());
                             return strParsing;
                         }
                     }
@@ -672,7 +672,7 @@ namespace Seltelix.PropSheet
             }
             catch (Exception e)
             {
-                ItiApp.WriteBJYLogFile(e.ToString());
+                ItiApp.WriteLogFile(e.ToString());
             }
         }
 

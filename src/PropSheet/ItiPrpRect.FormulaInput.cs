@@ -76,7 +76,7 @@ namespace Seltelix.PropSheet
                         }
                 }
             }
-            catch (Exception ce) { ItiApp.WriteBJYLogFile(ce.ToString()); }
+            catch (Exception ce) { ItiApp.WriteLogFile(ce.ToString()); }
             // An Error symbol breaks out of the switch and a caught exception is only logged, so
             // both end up here and the symbol is appended.
             return ActionAdd.Add;

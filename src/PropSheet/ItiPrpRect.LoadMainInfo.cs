@@ -896,7 +896,7 @@ namespace Seltelix.PropSheet
             catch (Exception ex)
             {
                 // Errors go to the log only and the panel is left partly loaded.
-                ItiApp.WriteBJYLogFile(ex.ToString());
+                ItiApp.WriteLogFile(ex.ToString());
             }
         }
 

@@ -95,7 +95,7 @@ namespace Seltelix.PropSheet
                     }
                     catch (Exception ex)
                     {
-                        ItiApp.WriteBJYLogFile(ex.ToString());
+                        ItiApp.WriteLogFile(ex.ToString());
                     }
                     // These are cleared even if the insert failed, so a later call does not append
                     // the same name again.
@@ -124,7 +124,7 @@ namespace Seltelix.PropSheet
                         }
                         catch (Exception ex)
                         {
-                            ItiApp.WriteBJYLogFile(ex.ToString());
+                            ItiApp.WriteLogFile(ex.ToString());
                         }
                     }
                     else
@@ -137,7 +137,7 @@ namespace Seltelix.PropSheet
             }
             catch (Exception ex)
             {
-                ItiApp.WriteBJYLogFile(ex.Message);
+                ItiApp.WriteLogFile(ex.Message);
             }
 
 
@@ -857,7 +857,7 @@ namespace Seltelix.PropSheet
             }
             catch (Exception ex)
             {
-                ItiApp.WriteBJYLogFile(ex.ToString());
+                ItiApp.WriteLogFile(ex.ToString());
             }
         }
         #endregion

@@ -41,7 +41,7 @@ namespace Seltelix.PropSheet
             }
             catch (Exception e) 
             {
-                ItiApp.WriteBJYLogFile(e.ToString());
+                ItiApp.WriteLogFile(e.ToString());
                 ItiApp.m_listFontNames = new System.Collections.Generic.List<string>();
                 ItiApp.m_listCharset = new System.Collections.Generic.List<byte>();
             }
@@ -56,7 +56,7 @@ namespace Seltelix.PropSheet
                 }
                 catch (Exception e)
                 {
-                    ItiApp.WriteBJYLogFile(e.ToString());
+                    ItiApp.WriteLogFile(e.ToString());
                 }
             }
             else
@@ -112,7 +112,7 @@ namespace Seltelix.PropSheet
                                         }
                                         catch (Exception e)
                                         {
-                                        	ItiApp.WriteBJYLogFile(e.ToString());
+                                        	ItiApp.WriteLogFile(e.ToString());
                                         }
                                     }
                                     else
@@ -128,13 +128,13 @@ namespace Seltelix.PropSheet
                                         }
                                         catch (Exception e)
                                         {
-                                        	ItiApp.WriteBJYLogFile(e.ToString());
+                                        	ItiApp.WriteLogFile(e.ToString());
                                         }
                                     }
                                 }
                                 catch(Exception e)
                                 {
-                                    ItiApp.WriteBJYLogFile(e.ToString());
+                                    ItiApp.WriteLogFile(e.ToString());
                                 }
                             }
                         }
@@ -154,7 +154,7 @@ namespace Seltelix.PropSheet
                 }
                 catch (Exception e)
                 {
-                    Seltelix.ItiApp.WriteBJYLogFile(e.ToString());
+                    Seltelix.ItiApp.WriteLogFile(e.ToString());
                 }
             }
 
@@ -223,7 +223,7 @@ namespace Seltelix.PropSheet
             }
             catch (Exception eSetComboBox)
             {
-                ItiApp.WriteBJYLogFile(eSetComboBox.ToString());
+                ItiApp.WriteLogFile(eSetComboBox.ToString());
             }
             #endregion
         }

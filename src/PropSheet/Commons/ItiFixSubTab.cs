@@ -776,7 +776,7 @@ namespace Seltelix.PropSheet.Commons
             {
                 // Errors are logged and swallowed, so objects changed before the failure keep
                 // their changes after the undo step was recorded.
-                ItiApp.WriteBJYLogFile(ex.ToString());
+                ItiApp.WriteLogFile(ex.ToString());
             }
         }
     }
