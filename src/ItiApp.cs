@@ -85,7 +85,7 @@ namespace Seltelix
     /// 一時スプレッドのシート位置
     /// </summary>
     [NonSerialized]
-    public static int IsTempSheetIndex = -1;
+    public static int TempSheetIndex = -1;
 
     /// <summary>
     /// アプリケーションのキー
@@ -106,12 +106,12 @@ namespace Seltelix
     /// <summary>
     /// 解像度(横)
     /// </summary>
-    public static float fSolutionX = 1f;
+    public static float fResolutionX = 1f;
 
     /// <summary>
     /// 解像度(縦)
     /// </summary>
-    public static float fSolutionY = 1f;
+    public static float fResolutionY = 1f;
 
     /// <summary>
     /// Position X
@@ -402,7 +402,7 @@ namespace Seltelix
       if (strValue[0] != '-' && (strValue[0] < (bForce ? '0' : '1') || strValue[0] > '9'))
         return false;
 
-      bool isKakko = true;
+      bool isNumeric = true;
       bool found = false;
       for (int i = 1; i < strValue.Length; i++)
       {
@@ -420,12 +420,12 @@ namespace Seltelix
 
         if (found || strValue[i] != '.')
         {
-          isKakko = false;
+          isNumeric = false;
           break;
         }
       }
 
-      return isKakko;
+      return isNumeric;
     }
 
     /// <summary>
@@ -809,7 +809,7 @@ namespace Seltelix
               }
               break;
             case "-s":
-              HassShowObject = true;
+              HasBookPrintMode = true;
               if (FileName == "")
               {
                 throw new Exception(Properties.Resources.InvalidOptionOrder);
@@ -1021,12 +1021,12 @@ namespace Seltelix
           itiDoc = new Iti6Document();
 
           //Itipro4ドキュメントを開く
-          ItiDocument tripDoc = new ItiDocument();
+          ItiDocument tabDoc = new ItiDocument();
           itiDoc.CurrentPage = 0;
-          itiDoc.TabDocument = tripDoc;
+          itiDoc.TabDocument = tabDoc;
           itiDoc.m_strFileName = szFileName;
           itiDoc.TabDocument.m_strFileName = szFileName;
-          tripDoc.OpenItipro3File(szFileName);
+          tabDoc.OpenItipro3File(szFileName);
         }
         else //Itipro4形式の場合
         {
@@ -1258,7 +1258,7 @@ namespace Seltelix
         }
 
         //リンクシートから見出し情報を保存
-        bool headver = itiDoc.TabDocument.m_itiTable.m_bSetHeader;
+        bool bSetHeader = itiDoc.TabDocument.m_itiTable.m_bSetHeader;
         List<int> rowlist = new List<int>();
 
         if (itiDoc.TabDocument.m_itiTable.m_sheet != null)
@@ -1357,7 +1357,7 @@ namespace Seltelix
             if (szExtension == "csv" || szExtension == "xls" || szExtension == "xlsx")
             {
               itiDoc.TabDocument.m_itiTable.m_bSetHeader = false;
-              if (headver)
+              if (bSetHeader)
               {
                 itiDoc.TabDocument.m_itiTable.SetHeader(true);
               }
@@ -1472,7 +1472,7 @@ namespace Seltelix
         }
 
         //通知
-        if (HassShowObject)
+        if (HasBookPrintMode)
         {
           itiDoc.TabDocument.m_bIsBookPrintMode = IsBookPrintMode;
         }
@@ -1597,11 +1597,11 @@ namespace Seltelix
             }
             else if (drwObj is ItiGroup)
             {
-              foreach (ItiDrawObject itigroup in (drwObj as ItiGroup).m_listGroupObject)
+              foreach (ItiDrawObject groupMember in (drwObj as ItiGroup).m_listGroupObject)
               {
-                if (itigroup is ItiTableLink || itigroup is ItiLabelTable)
+                if (groupMember is ItiTableLink || groupMember is ItiLabelTable)
                 {
-                  (itigroup as ItiRectSet).BeginRow = nCurRowIdx;
+                  (groupMember as ItiRectSet).BeginRow = nCurRowIdx;
                 }
               }
             }
@@ -1629,16 +1629,16 @@ namespace Seltelix
             }
             else if (drwObj is ItiGroup)
             {
-              foreach (ItiDrawObject itigroup in (drwObj as ItiGroup).m_listGroupObject)
+              foreach (ItiDrawObject groupMember in (drwObj as ItiGroup).m_listGroupObject)
               {
-                if (itigroup is ItiRect && (!IsobjTable || itiDoc.TabDocument.m_bIsBookPrintMode))
+                if (groupMember is ItiRect && (!IsobjTable || itiDoc.TabDocument.m_bIsBookPrintMode))
                 {
-                  (itigroup as ItiRect).TableRowIndex = nCurRowIdx;
-                  (itigroup as ItiRect).Refresh();
+                  (groupMember as ItiRect).TableRowIndex = nCurRowIdx;
+                  (groupMember as ItiRect).Refresh();
                 }
-                else if (itigroup is ItiCheck && (!IsobjTable || itiDoc.TabDocument.m_bIsBookPrintMode))
+                else if (groupMember is ItiCheck && (!IsobjTable || itiDoc.TabDocument.m_bIsBookPrintMode))
                 {
-                  (itigroup as ItiCheck).TableRowIndex = nCurRowIdx;
+                  (groupMember as ItiCheck).TableRowIndex = nCurRowIdx;
                 }
               }
             }
@@ -1783,15 +1783,15 @@ namespace Seltelix
               }
               else if (drwObj is ItiGroup)
               {
-                foreach (ItiDrawObject itigroup in (drwObj as ItiGroup).m_listGroupObject)
+                foreach (ItiDrawObject groupMember in (drwObj as ItiGroup).m_listGroupObject)
                 {
-                  if (itigroup is ItiTableLink && !itiDoc.TabDocument.m_bIsBookPrintMode)
+                  if (groupMember is ItiTableLink && !itiDoc.TabDocument.m_bIsBookPrintMode)
                   {
-                    (itigroup as ItiTableLink).BeginRow = fpSpread.Sheets[0].ActiveRowIndex; //Itenm1重複防止
+                    (groupMember as ItiTableLink).BeginRow = fpSpread.Sheets[0].ActiveRowIndex; //Itenm1重複防止
                   }
-                  else if (itigroup is ItiLabelTable && !itiDoc.TabDocument.m_bIsBookPrintMode)
+                  else if (groupMember is ItiLabelTable && !itiDoc.TabDocument.m_bIsBookPrintMode)
                   {
-                    (itigroup as ItiLabelTable).BeginRow = fpSpread.Sheets[0].ActiveRowIndex; //Itenm1重複防止
+                    (groupMember as ItiLabelTable).BeginRow = fpSpread.Sheets[0].ActiveRowIndex; //Itenm1重複防止
                   }
                 }
               }
@@ -1811,16 +1811,16 @@ namespace Seltelix
               }
               else if (drwObj is ItiGroup)
               {
-                foreach (ItiDrawObject itigroup in (drwObj as ItiGroup).m_listGroupObject)
+                foreach (ItiDrawObject groupMember in (drwObj as ItiGroup).m_listGroupObject)
                 {
-                  if (itigroup is ItiRect && (!IsobjTable || itiDoc.TabDocument.m_bIsBookPrintMode))
+                  if (groupMember is ItiRect && (!IsobjTable || itiDoc.TabDocument.m_bIsBookPrintMode))
                   {
-                    (itigroup as ItiRect).TableRowIndex = fpSpread.Sheets[0].ActiveRowIndex;
-                    (itigroup as ItiRect).Refresh();
+                    (groupMember as ItiRect).TableRowIndex = fpSpread.Sheets[0].ActiveRowIndex;
+                    (groupMember as ItiRect).Refresh();
                   }
-                  else if (itigroup is ItiCheck && (!IsobjTable || itiDoc.TabDocument.m_bIsBookPrintMode))
+                  else if (groupMember is ItiCheck && (!IsobjTable || itiDoc.TabDocument.m_bIsBookPrintMode))
                   {
-                    (itigroup as ItiCheck).TableRowIndex = fpSpread.Sheets[0].ActiveRowIndex;
+                    (groupMember as ItiCheck).TableRowIndex = fpSpread.Sheets[0].ActiveRowIndex;
                   }
                 }
               }
@@ -1910,7 +1910,7 @@ namespace Seltelix
     /// <summary>
     /// ブック印刷モード指定
     /// </summary>
-    public static bool HassShowObject = false;
+    public static bool HasBookPrintMode = false;
 
     /// <summary>
     /// すべての行
