@@ -171,21 +171,21 @@ namespace Seltelix.MainClasses
             string path2 = path;
             FileStream fs = File.Open(path, FileMode.Open, FileAccess.Read);
             BinaryFormatter bf = new BinaryFormatter();
-            ItiDocument doctoload2 = bf.Deserialize(fs) as ItiDocument;
+            ItiDocument doctoload = bf.Deserialize(fs) as ItiDocument;
             fs.Close();
 
             // A snapshot keeps only the document ID and the cloned objects, so the lookup here
             // finds the open tab by that ID. A negative index means the document is no longer
             // open.
-            int nDocIndex = ItiApp.MainFrame._iti6document.GetIndexOfDocument(doctoload2);
+            int nDocIndex = ItiApp.MainFrame._iti6document.GetIndexOfDocument(doctoload);
             if (nDocIndex < 0)
             {
                 // Snapshots for a document that is no longer open cannot be applied. The undo
                 // count is set to zero so further undo stops here, and the loaded objects are
                 // released. The method still returns true.
                 nUndoCount = 0;
-                doctoload2.m_listObjects.Clear();
-                doctoload2.m_listObjects = null;
+                doctoload.m_listObjects.Clear();
+                doctoload.m_listObjects = null;
                 return true;
             }
             if (ItiApp.MainFrame.tabControl.SelectedIndex != nDocIndex)
@@ -258,7 +258,7 @@ namespace Seltelix.MainClasses
             // Deserialized objects still point at the snapshot's document. Every object, and each
             // cell, check, image or shape that a table or link holds, is pointed at the active
             // document before it goes live.
-            foreach (ItiDrawObject obj in doctoload2.m_listObjects)
+            foreach (ItiDrawObject obj in doctoload.m_listObjects)
             {
                 obj.m_pDocument = ItiApp.MainFrame.Document;
                 if (obj is ItiTableLink)
@@ -305,7 +305,7 @@ namespace Seltelix.MainClasses
                         table.NewCellRects.Clear();
                         foreach (ItiRect i in listRect)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiRect && j.ID == i.ID)
                                 {
@@ -320,7 +320,7 @@ namespace Seltelix.MainClasses
                         table.m_listRects.Clear();
                         foreach (ItiRect i in listRect)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiRect && j.ID == i.ID)
                                 {
@@ -335,7 +335,7 @@ namespace Seltelix.MainClasses
                         table.NewCellShapes.Clear();
                         foreach (ItiShape i in listShape)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiShape && j.ID == i.ID)
                                 {
@@ -350,7 +350,7 @@ namespace Seltelix.MainClasses
                         table.m_listShapes.Clear();
                         foreach (ItiShape i in listShape)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiShape && j.ID == i.ID)
                                 {
@@ -365,7 +365,7 @@ namespace Seltelix.MainClasses
                         table.NewCellChecks.Clear();
                         foreach (ItiCheck i in listCheck)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiCheck && j.ID == i.ID)
                                 {
@@ -380,7 +380,7 @@ namespace Seltelix.MainClasses
                         table.m_listChecks.Clear();
                         foreach (ItiCheck i in listCheck)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiCheck && j.ID == i.ID)
                                 {
@@ -395,7 +395,7 @@ namespace Seltelix.MainClasses
                         table.NewCellImages.Clear();
                         foreach (ItiImage i in listImage)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiImage && j.ID == i.ID)
                                 {
@@ -410,7 +410,7 @@ namespace Seltelix.MainClasses
                         table.m_listImages.Clear();
                         foreach (ItiImage i in listImage)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiImage && j.ID == i.ID)
                                 {
@@ -457,17 +457,17 @@ namespace Seltelix.MainClasses
             {
                 if (obj is ItiRect || obj is ItiTableLink || obj is ItiGroup)
                 {
-                    int index = doctoload2.m_listObjects.IndexOf(obj);
+                    int index = doctoload.m_listObjects.IndexOf(obj);
                 }
             }
             // The caller's list object is kept and only its contents are replaced. This way,
             // references to itidoc.m_listObjects held elsewhere see the restored objects.
             itidoc.m_listObjects.Clear();
-            itidoc.m_listObjects.AddRange(doctoload2.m_listObjects);
+            itidoc.m_listObjects.AddRange(doctoload.m_listObjects);
             // The snapshot is emptied and set to null so the loaded document no longer holds the
             // objects that are now live.
-            doctoload2.m_listObjects.Clear();
-            doctoload2.m_listObjects = null;
+            doctoload.m_listObjects.Clear();
+            doctoload.m_listObjects = null;
             return true;
         }
      
@@ -489,15 +489,15 @@ namespace Seltelix.MainClasses
             string path2 = path;
             FileStream fs = File.Open(path, FileMode.Open, FileAccess.Read);
             BinaryFormatter bf = new BinaryFormatter();
-            ItiDocument doctoload2 = bf.Deserialize(fs) as ItiDocument;
+            ItiDocument doctoload = bf.Deserialize(fs) as ItiDocument;
             fs.Close();
 
-            int nDocIndex = ItiApp.MainFrame._iti6document.GetIndexOfDocument(doctoload2);
+            int nDocIndex = ItiApp.MainFrame._iti6document.GetIndexOfDocument(doctoload);
             if (nDocIndex < 0)
             {
                 nUndoCount = 0;
-                doctoload2.m_listObjects.Clear();
-                doctoload2.m_listObjects = null;
+                doctoload.m_listObjects.Clear();
+                doctoload.m_listObjects = null;
                 return true;
             }
             if (ItiApp.MainFrame.tabControl.SelectedIndex != nDocIndex)
@@ -527,7 +527,7 @@ namespace Seltelix.MainClasses
             else
                 sheetForFormula = ItiApp.MainFrame.SheetForFormula;
 
-            foreach (ItiDrawObject obj in doctoload2.m_listObjects)
+            foreach (ItiDrawObject obj in doctoload.m_listObjects)
             {
                 obj.m_pDocument = ItiApp.MainFrame.Document;
                 if (obj is ItiTableLink)
@@ -565,7 +565,7 @@ namespace Seltelix.MainClasses
                         table.NewCellRects.Clear();
                         foreach (ItiRect i in listRect)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiRect && j.ID == i.ID)
                                 {
@@ -580,7 +580,7 @@ namespace Seltelix.MainClasses
                         table.m_listRects.Clear();
                         foreach (ItiRect i in listRect)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiRect && j.ID == i.ID)
                                 {
@@ -595,7 +595,7 @@ namespace Seltelix.MainClasses
                         table.NewCellShapes.Clear();
                         foreach (ItiShape i in listShape)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiShape && j.ID == i.ID)
                                 {
@@ -610,7 +610,7 @@ namespace Seltelix.MainClasses
                         table.m_listShapes.Clear();
                         foreach (ItiShape i in listShape)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiShape && j.ID == i.ID)
                                 {
@@ -625,7 +625,7 @@ namespace Seltelix.MainClasses
                         table.NewCellChecks.Clear();
                         foreach (ItiCheck i in listCheck)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiCheck && j.ID == i.ID)
                                 {
@@ -640,7 +640,7 @@ namespace Seltelix.MainClasses
                         table.m_listChecks.Clear();
                         foreach (ItiCheck i in listCheck)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiCheck && j.ID == i.ID)
                                 {
@@ -655,7 +655,7 @@ namespace Seltelix.MainClasses
                         table.NewCellImages.Clear();
                         foreach (ItiImage i in listImage)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiImage && j.ID == i.ID)
                                 {
@@ -670,7 +670,7 @@ namespace Seltelix.MainClasses
                         table.m_listImages.Clear();
                         foreach (ItiImage i in listImage)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiImage && j.ID == i.ID)
                                 {
@@ -713,13 +713,13 @@ namespace Seltelix.MainClasses
             {
                 if (obj is ItiRect || obj is ItiTableLink || obj is ItiGroup)
                 {
-                    int index = doctoload2.m_listObjects.IndexOf(obj);
+                    int index = doctoload.m_listObjects.IndexOf(obj);
                 }                
             }
             itidoc.m_listObjects.Clear();
-            itidoc.m_listObjects.AddRange(doctoload2.m_listObjects);
-            doctoload2.m_listObjects.Clear();
-            doctoload2.m_listObjects = null;
+            itidoc.m_listObjects.AddRange(doctoload.m_listObjects);
+            doctoload.m_listObjects.Clear();
+            doctoload.m_listObjects = null;
             return true;
         }
         
@@ -741,15 +741,15 @@ namespace Seltelix.MainClasses
             string path2 = path;
             FileStream fs = File.Open(path, FileMode.Open, FileAccess.Read);
             BinaryFormatter bf = new BinaryFormatter();
-            ItiDocument doctoload2 = bf.Deserialize(fs) as ItiDocument;
+            ItiDocument doctoload = bf.Deserialize(fs) as ItiDocument;
             fs.Close();
 
-            int nDocIndex = ItiApp.MainFrame._iti6document.GetIndexOfDocument(doctoload2);
+            int nDocIndex = ItiApp.MainFrame._iti6document.GetIndexOfDocument(doctoload);
             if (nDocIndex < 0)
             {
                 nRedoCount = 0;
-                doctoload2.m_listObjects.Clear();
-                doctoload2.m_listObjects = null;
+                doctoload.m_listObjects.Clear();
+                doctoload.m_listObjects = null;
                 return true;
             }
             if (ItiApp.MainFrame.tabControl.SelectedIndex != nDocIndex)
@@ -806,7 +806,7 @@ namespace Seltelix.MainClasses
             else
                 sheetForFormula = ItiApp.MainFrame.SheetForFormula;
 
-            foreach (ItiDrawObject obj in doctoload2.m_listObjects)
+            foreach (ItiDrawObject obj in doctoload.m_listObjects)
             {
                 obj.m_pDocument = ItiApp.MainFrame.Document;
                 if (obj is ItiTableLink)
@@ -844,7 +844,7 @@ namespace Seltelix.MainClasses
                         table.NewCellRects.Clear();
                         foreach (ItiRect i in listRect)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiRect && j.ID == i.ID)
                                 {
@@ -859,7 +859,7 @@ namespace Seltelix.MainClasses
                         table.m_listRects.Clear();
                         foreach (ItiRect i in listRect)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiRect && j.ID == i.ID)
                                 {
@@ -874,7 +874,7 @@ namespace Seltelix.MainClasses
                         table.NewCellShapes.Clear();
                         foreach (ItiShape i in listShape)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiShape && j.ID == i.ID)
                                 {
@@ -889,7 +889,7 @@ namespace Seltelix.MainClasses
                         table.m_listShapes.Clear();
                         foreach (ItiShape i in listShape)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiShape && j.ID == i.ID)
                                 {
@@ -904,7 +904,7 @@ namespace Seltelix.MainClasses
                         table.NewCellChecks.Clear();
                         foreach (ItiCheck i in listCheck)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiCheck && j.ID == i.ID)
                                 {
@@ -919,7 +919,7 @@ namespace Seltelix.MainClasses
                         table.m_listChecks.Clear();
                         foreach (ItiCheck i in listCheck)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiCheck && j.ID == i.ID)
                                 {
@@ -934,7 +934,7 @@ namespace Seltelix.MainClasses
                         table.NewCellImages.Clear();
                         foreach (ItiImage i in listImage)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiImage && j.ID == i.ID)
                                 {
@@ -949,7 +949,7 @@ namespace Seltelix.MainClasses
                         table.m_listImages.Clear();
                         foreach (ItiImage i in listImage)
                         {
-                            foreach (ItiDrawObject j in doctoload2.m_listObjects)
+                            foreach (ItiDrawObject j in doctoload.m_listObjects)
                             {
                                 if (j is ItiImage && j.ID == i.ID)
                                 {
@@ -992,22 +992,22 @@ namespace Seltelix.MainClasses
             {
                 if (obj is ItiRect || obj is ItiTableLink || obj is ItiGroup)
                 {
-                    int index = doctoload2.m_listObjects.IndexOf(obj);
+                    int index = doctoload.m_listObjects.IndexOf(obj);
                 }                
             }
             itidoc.m_listObjects.Clear();
             // Only in Redo, table links are refreshed before they enter the live list. By this
             // point their rects already point at the active document.
-            foreach (ItiDrawObject obj in doctoload2.m_listObjects)
+            foreach (ItiDrawObject obj in doctoload.m_listObjects)
             {
                 if (obj is ItiTableLink)
                 {
                     (obj as ItiTableLink).Refresh();
                 }
             }
-            itidoc.m_listObjects.AddRange(doctoload2.m_listObjects);
-            doctoload2.m_listObjects.Clear();
-            doctoload2.m_listObjects = null;
+            itidoc.m_listObjects.AddRange(doctoload.m_listObjects);
+            doctoload.m_listObjects.Clear();
+            doctoload.m_listObjects = null;
             return true;
         }
     }

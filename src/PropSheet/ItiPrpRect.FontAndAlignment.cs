@@ -623,42 +623,42 @@ namespace Seltelix.PropSheet
                     // Negative entries mean the selection mixes both states, shown as
                     // Indeterminate, and positive means set. Entries 3 to 6 are bold, italic,
                     // underline and strikeout.
-                    int[] colorState = editor.IsSameFontFormat();
+                    int[] sameFontFormat = editor.IsSameFontFormat();
 
-                    if (colorState[3] < 0)
+                    if (sameFontFormat[3] < 0)
                     {
                         checkBoxFontBold.CheckState = CheckState.Indeterminate;
                     }
                     else
                     {
-                        checkBoxFontBold.CheckState = colorState[3] > 0 ? CheckState.Checked : CheckState.Unchecked;
+                        checkBoxFontBold.CheckState = sameFontFormat[3] > 0 ? CheckState.Checked : CheckState.Unchecked;
                     }
 
-                    if (colorState[4] < 0)
+                    if (sameFontFormat[4] < 0)
                     {
                         checkBoxFontItalic.CheckState = CheckState.Indeterminate;
                     }
                     else
                     {
-                        checkBoxFontItalic.CheckState = colorState[4] > 0 ? CheckState.Checked : CheckState.Unchecked;
+                        checkBoxFontItalic.CheckState = sameFontFormat[4] > 0 ? CheckState.Checked : CheckState.Unchecked;
                     }
 
-                    if (colorState[5] < 0)
+                    if (sameFontFormat[5] < 0)
                     {
                         checkBoxFontUnderline.CheckState = CheckState.Indeterminate;
                     }
                     else
                     {
-                        checkBoxFontUnderline.CheckState = colorState[5] > 0 ? CheckState.Checked : CheckState.Unchecked;
+                        checkBoxFontUnderline.CheckState = sameFontFormat[5] > 0 ? CheckState.Checked : CheckState.Unchecked;
                     }
 
-                    if (colorState[6] < 0)
+                    if (sameFontFormat[6] < 0)
                     {
                         checkBoxFontStrike.CheckState = CheckState.Indeterminate;
                     }
                     else
                     {
-                        checkBoxFontStrike.CheckState = colorState[6] > 0 ? CheckState.Checked : CheckState.Unchecked;
+                        checkBoxFontStrike.CheckState = sameFontFormat[6] > 0 ? CheckState.Checked : CheckState.Unchecked;
                     }
 
                     comboBoxFontName.Text = editor.GetSelectionFontName();

@@ -790,7 +790,7 @@ namespace Seltelix.PropSheet
         private bool SetFormula(bool bAllowEmptyFormula)
         {
             // Caret is saved so it can be put back after the error box takes focus.
-            int nVaporizedPos = txtFormula.SelectionStart;
+            int nCaretPos = txtFormula.SelectionStart;
             string strErrMsg = "";
             Region clip = new Region();
             try
@@ -847,7 +847,7 @@ namespace Seltelix.PropSheet
                 {
                     MessageBox.Show(strErrMsg, Application.ProductName);
                     txtFormula.Focus();
-                    txtFormula.SelectionStart = nVaporizedPos;
+                    txtFormula.SelectionStart = nCaretPos;
                     txtFormula.SelectionLength = 0;
                 }
             }

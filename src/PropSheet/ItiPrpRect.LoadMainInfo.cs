@@ -704,17 +704,17 @@ namespace Seltelix.PropSheet
 
                 if (same)
                 {
-                    Padding Marginleft = m_itiListRect[0].GetMargin();
-                    numLeft.Value = Convert.ToDecimal(convertHResolution(Marginleft.Left, true));
+                    Padding margin = m_itiListRect[0].GetMargin();
+                    numLeft.Value = Convert.ToDecimal(convertHResolution(margin.Left, true));
 
                     IsLoading = true;
-                    numRight.Value = Convert.ToDecimal(convertHResolution(Marginleft.Right, true));
+                    numRight.Value = Convert.ToDecimal(convertHResolution(margin.Right, true));
 
                     IsLoading = true;
-                    numTop.Value = Convert.ToDecimal(convertVResolution(Marginleft.Top, true));
+                    numTop.Value = Convert.ToDecimal(convertVResolution(margin.Top, true));
 
                     IsLoading = true;
-                    numBottom.Value = Convert.ToDecimal(convertVResolution(Marginleft.Bottom, true));
+                    numBottom.Value = Convert.ToDecimal(convertVResolution(margin.Bottom, true));
 
                     IsLoading = true;
                 }

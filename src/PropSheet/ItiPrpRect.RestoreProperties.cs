@@ -664,8 +664,8 @@ namespace Seltelix.PropSheet
                         }
                         else if (itidrawObj is ItiTableLink)
                         {
-                            ItiTableLink iti = itidrawObj as ItiTableLink;
-                            foreach (ItiRect r in iti.m_listLinkRect)
+                            ItiTableLink tableLink = itidrawObj as ItiTableLink;
+                            foreach (ItiRect r in tableLink.m_listLinkRect)
                             {
                                 InsertItemsToList(r);
                             }
@@ -673,9 +673,9 @@ namespace Seltelix.PropSheet
                         }
                         else if (itidrawObj is ItiLabelTable)
                         {
-                            ItiLabelTable itd = itidrawObj as ItiLabelTable;
+                            ItiLabelTable labelTable = itidrawObj as ItiLabelTable;
 
-                            foreach (ItiRect r in itd.m_listRects)
+                            foreach (ItiRect r in labelTable.m_listRects)
                             {
                                 InsertItemsToList(r);
                             }
@@ -687,27 +687,27 @@ namespace Seltelix.PropSheet
                         else if (itidrawObj is ItiGroup)
                         {
 
-                            foreach (ItiDrawObject itiGroup in ((ItiGroup)(itidrawObj)).m_listGroupObject)
+                            foreach (ItiDrawObject groupMember in ((ItiGroup)(itidrawObj)).m_listGroupObject)
                             {
-                                if (itiGroup is ItiRect && (itiGroup as ItiRect).IsInLabelTable == false)
+                                if (groupMember is ItiRect && (groupMember as ItiRect).IsInLabelTable == false)
                                 {
-                                    InsertItemsToList(itiGroup as ItiRect);
+                                    InsertItemsToList(groupMember as ItiRect);
                                     continue;
                                 }
-                                else if (itiGroup is ItiLabelTable)
+                                else if (groupMember is ItiLabelTable)
                                 {
-                                    ItiLabelTable itd = itiGroup as ItiLabelTable;
-                                    foreach (ItiRect r in itd.m_listRects)
+                                    ItiLabelTable labelTable = groupMember as ItiLabelTable;
+                                    foreach (ItiRect r in labelTable.m_listRects)
                                     {
                                         InsertItemsToList(r);
                                     }
                                     continue;
 
                                 }
-                                else if (itiGroup is ItiTableLink)
+                                else if (groupMember is ItiTableLink)
                                 {
-                                    ItiTableLink iti = itiGroup as ItiTableLink;
-                                    foreach (ItiRect r in iti.m_listLinkRect)
+                                    ItiTableLink tableLink = groupMember as ItiTableLink;
+                                    foreach (ItiRect r in tableLink.m_listLinkRect)
                                     {
                                         InsertItemsToList(r);
                                     }
@@ -889,7 +889,7 @@ namespace Seltelix.PropSheet
                 try
                 {
                     string ch = this.txtFormula.Text.Substring(left, 1);
-                    int n = this.strD8Express.IndexOf(ch);
+                    int n = this.strHalfFullSymbols.IndexOf(ch);
                     if (n >= 0 && n <= 1)
                     {
                         // Replacing Text raises this handler again. bIsChanged is already false at

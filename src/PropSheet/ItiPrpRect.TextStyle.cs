@@ -253,14 +253,14 @@ namespace Seltelix.PropSheet
                     bIsUserMouseClick = false;
                     comboBoxField.SelectedIndex = 0;
                 }
-                var region2 = new Region();
+                var region = new Region();
                 foreach (var rect in m_itiListRect)
                 {
                     // A field index of -1 unlinks the box.
                     rect.TableFieldIndex = -1;
-                    region2.Union(rect.ClipRegion());
+                    region.Union(rect.ClipRegion());
                 }
-                ItiApp.MainFrame.Workspace.Invalidate(region2);
+                ItiApp.MainFrame.Workspace.Invalidate(region);
             }
             else
             {

@@ -10,7 +10,7 @@ namespace Seltelix.PropSheet
 	{
 		float fPrevFontSize = 1;		// PropertySheet が開いた時点でのフォントサイズ
 		string str_old_formula = "";
-		string strD8Express = "(（*＊）)";
+		string strHalfFullSymbols = "(（*＊）)";
         Keys[] nonShiftKeys = {Keys.Oemcomma, Keys.OemQuotes, Keys.Oemtilde, Keys.OemPipe};
         Keys[] ShiftKeys = {Keys.OemMinus, Keys.OemPeriod, Keys.OemQuestion};
 

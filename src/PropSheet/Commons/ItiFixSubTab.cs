@@ -738,10 +738,10 @@ namespace Seltelix.PropSheet.Commons
                     // change; m_bChildResize is true only during that assignment.
                     if (theItiObj.m_bIsGroupMember && theItiObj.m_itiGroupParent != null)
                     {
-                        ItiGroup theSlave = theItiObj.m_itiGroupParent as ItiGroup;
-                        theSlave.m_bChildResize = true;
-                        theSlave.Region = ItiApp.MainFrame.View.CalcGroupRegion(theSlave.m_listGroupObject);
-                        theSlave.m_bChildResize = false;
+                        ItiGroup parentGroup = theItiObj.m_itiGroupParent as ItiGroup;
+                        parentGroup.m_bChildResize = true;
+                        parentGroup.Region = ItiApp.MainFrame.View.CalcGroupRegion(parentGroup.m_listGroupObject);
+                        parentGroup.m_bChildResize = false;
                     }
                 }
 
@@ -764,10 +764,10 @@ namespace Seltelix.PropSheet.Commons
 
                     if (theItiObj.m_bIsGroupMember && theItiObj.m_itiGroupParent != null)
                     {
-                        ItiGroup theSlave = theItiObj.m_itiGroupParent as ItiGroup;
-                        theSlave.m_bChildResize = true;
-                        theSlave.Region = ItiApp.MainFrame.View.CalcGroupRegion(theSlave.m_listGroupObject);
-                        theSlave.m_bChildResize = false;
+                        ItiGroup parentGroup = theItiObj.m_itiGroupParent as ItiGroup;
+                        parentGroup.m_bChildResize = true;
+                        parentGroup.Region = ItiApp.MainFrame.View.CalcGroupRegion(parentGroup.m_listGroupObject);
+                        parentGroup.m_bChildResize = false;
                     }
                 }
                 ItiApp.MainFrame.Workspace.Invalidate();
