@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
-using FarPoint.Win.Spread;
 
 using Seltelix.Objects;
 
@@ -249,12 +248,6 @@ namespace Seltelix.MainClasses
             // number of steps away from a reference state.
             ItiApp.MainFrame.m_nUndoRedoCounter++;
 
-            SheetView sheetForFormula;
-            if (ItiApp.IsProcessCommandLine)
-                sheetForFormula = ItiApp.fpSheetForFormula;
-            else
-                sheetForFormula = ItiApp.MainFrame.SheetForFormula;
-
             // Deserialized objects still point at the snapshot's document. Every object, and each
             // cell, check, image or shape that a table or link holds, is pointed at the active
             // document before it goes live.
@@ -452,14 +445,6 @@ namespace Seltelix.MainClasses
                     }
                 }
             }
-
-            foreach (ItiDrawObject obj in itidoc.m_listObjects)
-            {
-                if (obj is ItiRect || obj is ItiTableLink || obj is ItiGroup)
-                {
-                    int index = doctoload.m_listObjects.IndexOf(obj);
-                }
-            }
             // The caller's list object is kept and only its contents are replaced. This way,
             // references to itidoc.m_listObjects held elsewhere see the restored objects.
             itidoc.m_listObjects.Clear();
@@ -520,12 +505,6 @@ namespace Seltelix.MainClasses
             }
             // The counter still moves up as in Undo, although no redo step was written.
             ItiApp.MainFrame.m_nUndoRedoCounter++;
-
-            SheetView sheetForFormula;
-            if (ItiApp.IsProcessCommandLine)
-                sheetForFormula = ItiApp.fpSheetForFormula;
-            else
-                sheetForFormula = ItiApp.MainFrame.SheetForFormula;
 
             foreach (ItiDrawObject obj in doctoload.m_listObjects)
             {
@@ -707,14 +686,6 @@ namespace Seltelix.MainClasses
                         }
                     }
                 }
-            }
-
-            foreach (ItiDrawObject obj in itidoc.m_listObjects)
-            {
-                if (obj is ItiRect || obj is ItiTableLink || obj is ItiGroup)
-                {
-                    int index = doctoload.m_listObjects.IndexOf(obj);
-                }                
             }
             itidoc.m_listObjects.Clear();
             itidoc.m_listObjects.AddRange(doctoload.m_listObjects);
@@ -800,12 +771,6 @@ namespace Seltelix.MainClasses
             }
             ItiApp.MainFrame.m_nUndoRedoCounter = ItiApp.MainFrame.m_nUndoRedoCounter - 1;
 
-            SheetView sheetForFormula;
-            if (ItiApp.IsProcessCommandLine)
-                sheetForFormula = ItiApp.fpSheetForFormula;
-            else
-                sheetForFormula = ItiApp.MainFrame.SheetForFormula;
-
             foreach (ItiDrawObject obj in doctoload.m_listObjects)
             {
                 obj.m_pDocument = ItiApp.MainFrame.Document;
@@ -986,14 +951,6 @@ namespace Seltelix.MainClasses
                         }
                     }
                 }
-            }
-
-            foreach (ItiDrawObject obj in itidoc.m_listObjects)
-            {
-                if (obj is ItiRect || obj is ItiTableLink || obj is ItiGroup)
-                {
-                    int index = doctoload.m_listObjects.IndexOf(obj);
-                }                
             }
             itidoc.m_listObjects.Clear();
             // Only in Redo, table links are refreshed before they enter the live list. By this
