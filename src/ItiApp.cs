@@ -502,8 +502,7 @@ namespace Seltelix
         string szFile = Environment.TickCount + ".log";
         string szPath = ItiApp.WorkPath + szFile;
         ItiDocument.EnumeriateFontFamilies(szPath);
-        StreamReader fontReader = null;
-        fontReader = new StreamReader(szPath, System.Text.Encoding.Default, true);
+        StreamReader fontReader = new StreamReader(szPath, System.Text.Encoding.Default, true);
         szFontList = fontReader.ReadToEnd();
         fontReader.Close();
         File.Delete(szPath);
@@ -927,9 +926,7 @@ namespace Seltelix
         Rows[i] = Rows[i] - 1;
       }
 
-      bool bResult = ProcessCommandLine();
-
-      return bResult;
+      return ProcessCommandLine();
     }
 
     #endregion COMMAND LINE CHECK

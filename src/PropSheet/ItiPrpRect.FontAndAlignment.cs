@@ -481,7 +481,7 @@ namespace Seltelix.PropSheet
         {
             // One handler serves both buttons. The decrease button starts the repeat at -0.5 and
             // the other at +0.5.
-            if ((Button)sender == this.btnFontSizeDecrease)
+            if (sender == this.btnFontSizeDecrease)
             {
                 fIncrement = -0.5f;
             }
@@ -798,7 +798,7 @@ namespace Seltelix.PropSheet
                 // The typed size plus the step is rounded to a whole point. Math.Round rounds
                 // halves to even, so 12 + 0.5 stays 12 while 13 + 0.5 becomes 14, and "12.4" + 1
                 // becomes 13.
-                fontSize = Convert.ToSingle((Math.Round(Convert.ToDouble(Convert.ToSingle(comboBoxFontSize.Text) + fIncAmount))));
+                fontSize = Convert.ToSingle(Math.Round(Convert.ToSingle(comboBoxFontSize.Text) + fIncAmount));
                 // Sizes are kept within 1 to 999: 0.3 rounds to 0 and is raised to 1, and 1000 or
                 // more drops to 999.
                 if (fontSize < 1.0f || fontSize >= 1000.0f) // ▣4.1.4-090.9h

@@ -101,8 +101,7 @@ namespace Seltelix.PropSheet
             {
                 if (ItiApp.MainFrame.TextEditor.State == EDITOR_STATE.EDITING)
                 {
-                    ItiEditBox te = ItiApp.MainFrame.TextEditor;
-                    te.Visible = false;
+                    ItiApp.MainFrame.TextEditor.Visible = false;
                 }
                 bIsChanged = false;
                 // bIsChanged is cleared first; the text is converted back with the false branch
@@ -235,8 +234,7 @@ namespace Seltelix.PropSheet
         {
             if (ItiApp.MainFrame.TextEditor.State == EDITOR_STATE.EDITING)
             {
-                ItiEditBox te = ItiApp.MainFrame.TextEditor;
-                te.Visible = false;
+                ItiApp.MainFrame.TextEditor.Visible = false;
             }
             // Nothing before and nothing now: no undo step is recorded.
             if ("" == str_old_formula && "" == txtFormula.Text)
@@ -516,8 +514,7 @@ namespace Seltelix.PropSheet
             Cell c = null;
             foreach (string st in split)
             {
-                string szAddress = st;
-                szAddress = szAddress.Replace("t", "");
+                string szAddress = st.Replace("t", "");
                 c = sv.Cells[szAddress];
                 if (c != null)
                 {
@@ -551,8 +548,7 @@ namespace Seltelix.PropSheet
                     {
                         continue;
                     }
-                    string szAddress = st;
-                    szAddress = szAddress.Replace("t", "");
+                    string szAddress = st.Replace("t", "");
                     c = sv.Cells[szAddress];
                     if (c != null)
                     {
@@ -565,8 +561,7 @@ namespace Seltelix.PropSheet
                         continue;
                     }
 
-                    string strTemp = st;
-                    strTemp = st.Replace("\n", "");
+                    string strTemp = st.Replace("\n", "");
                     strTemp = strTemp.Replace("\r", "");
                     strTemp = strTemp.Replace("^þ^", "\\n");
                     strTemp = strTemp.Replace("^ý^", "\\\\");

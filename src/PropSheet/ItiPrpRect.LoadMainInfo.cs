@@ -160,17 +160,10 @@ namespace Seltelix.PropSheet
                         same = false; break;
                     }
                 }
-                int intTmp; //bool check state
                 if (same)
                 {
                     IsLoading = true;
-                    if (m_itiListRect[0].FontAutoSize == true)
-                        intTmp = 1;
-                    else
-                        intTmp = 0;
-                    // A bool maps onto CheckState through its numeric value: 0 is Unchecked and 1
-                    // is Checked. Indeterminate (2) is never produced here.
-                    checkBoxFontSizeAuto.CheckState = (CheckState)intTmp;
+                    checkBoxFontSizeAuto.CheckState = m_itiListRect[0].FontAutoSize ? CheckState.Checked : CheckState.Unchecked;
 
                     IsLoading = true;
                     //not auto, will allow to edit

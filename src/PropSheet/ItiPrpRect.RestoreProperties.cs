@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Seltelix.MainClasses;
 using Seltelix.Objects;
 using System.Drawing;
-using System.Globalization;
 using System.Drawing.Drawing2D;
 
 namespace Seltelix.PropSheet
@@ -564,19 +563,19 @@ namespace Seltelix.PropSheet
             switch (ItiApp.MainFrame._iti6document.m_enumPUnit)
             {
                 case ItiUnit.Centimeter:
-                    ret = bPrev ? fHRes * (float)2.54 / ItiApp.ScreenResolution.X : fHRes / (float)2.54 * ItiApp.ScreenResolution.X;
+                    ret = bPrev ? fHRes * 2.54f / ItiApp.ScreenResolution.X : fHRes / 2.54f * ItiApp.ScreenResolution.X;
                     break;
                 case ItiUnit.Inch:
                     ret = bPrev ? fHRes / ItiApp.ScreenResolution.X : fHRes * ItiApp.ScreenResolution.X;
                     break;
                 case ItiUnit.Milimeter:
-                    ret = bPrev ? fHRes * (float)25.4 / ItiApp.ScreenResolution.X : fHRes / (float)25.4 * ItiApp.ScreenResolution.X;
+                    ret = bPrev ? fHRes * 25.4f / ItiApp.ScreenResolution.X : fHRes / 25.4f * ItiApp.ScreenResolution.X;
                     break;
                 case ItiUnit.Pixel:
                     ret = fHRes;
                     break;
                 case ItiUnit.Point:
-                    ret = bPrev ? fHRes * (float)72 / ItiApp.ScreenResolution.X : fHRes / (float)72 * ItiApp.ScreenResolution.X;
+                    ret = bPrev ? fHRes * 72f / ItiApp.ScreenResolution.X : fHRes / 72f * ItiApp.ScreenResolution.X;
                     break;
             }
             return Convert.ToSingle(Math.Round(ret, 2));
@@ -592,19 +591,19 @@ namespace Seltelix.PropSheet
             switch (ItiApp.MainFrame._iti6document.m_enumPUnit)
             {
                 case ItiUnit.Centimeter:
-                    ret = bPrev ? fVRes * (float)2.54 / ItiApp.ScreenResolution.Y : fVRes / (float)2.54 * ItiApp.ScreenResolution.Y;
+                    ret = bPrev ? fVRes * 2.54f / ItiApp.ScreenResolution.Y : fVRes / 2.54f * ItiApp.ScreenResolution.Y;
                     break;
                 case ItiUnit.Inch:
                     ret = bPrev ? fVRes / ItiApp.ScreenResolution.Y : fVRes * ItiApp.ScreenResolution.Y;
                     break;
                 case ItiUnit.Milimeter:
-                    ret = bPrev ? fVRes * (float)25.4 / ItiApp.ScreenResolution.Y : fVRes / (float)25.4 * ItiApp.ScreenResolution.Y;
+                    ret = bPrev ? fVRes * 25.4f / ItiApp.ScreenResolution.Y : fVRes / 25.4f * ItiApp.ScreenResolution.Y;
                     break;
                 case ItiUnit.Pixel:
                     ret = fVRes;
                     break;
                 case ItiUnit.Point:
-                    ret = bPrev ? fVRes * (float)72 / ItiApp.ScreenResolution.Y : fVRes / (float)72 * ItiApp.ScreenResolution.Y;
+                    ret = bPrev ? fVRes * 72f / ItiApp.ScreenResolution.Y : fVRes / 72f * ItiApp.ScreenResolution.Y;
                     break;
             }
             return Convert.ToSingle(Math.Round(ret, 2));
@@ -632,8 +631,6 @@ namespace Seltelix.PropSheet
                 }
                 m_itiListRect = itilistRect;//之後更新用
                 this.lstRectObject.Items.Clear();
-                CultureInfo ci = new CultureInfo("ja-JP", true);
-                ci.NumberFormat.NumberDecimalDigits = 99;
                 // When a label table is being force-edited, only boxes inside label tables are
                 // listed. Otherwise, free boxes, table-link boxes and label-table cells are
                 // listed, going down only one level into groups.
@@ -687,7 +684,7 @@ namespace Seltelix.PropSheet
                         else if (itidrawObj is ItiGroup)
                         {
 
-                            foreach (ItiDrawObject groupMember in ((ItiGroup)(itidrawObj)).m_listGroupObject)
+                            foreach (ItiDrawObject groupMember in ((ItiGroup)itidrawObj).m_listGroupObject)
                             {
                                 if (groupMember is ItiRect && (groupMember as ItiRect).IsInLabelTable == false)
                                 {

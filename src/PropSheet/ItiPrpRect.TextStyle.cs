@@ -44,7 +44,7 @@ namespace Seltelix.PropSheet
             }
             else
             {
-                if ((!ItiApp.IsPreviewObjectPanel))
+                if (!ItiApp.IsPreviewObjectPanel)
                 {
                     // The undo snapshot is taken before any box changes, and it is skipped in the
                     // preview panel.
@@ -103,7 +103,7 @@ namespace Seltelix.PropSheet
             }
             else
             {
-                if ((!ItiApp.IsPreviewObjectPanel))
+                if (!ItiApp.IsPreviewObjectPanel)
                 {
                     ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
                 }
@@ -156,7 +156,7 @@ namespace Seltelix.PropSheet
             }
             else
             {
-                if ((!ItiApp.IsPreviewObjectPanel))
+                if (!ItiApp.IsPreviewObjectPanel)
                 {
                     ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
                 }
@@ -197,7 +197,7 @@ namespace Seltelix.PropSheet
             }
             else
             {
-                if ((!ItiApp.IsPreviewObjectPanel))
+                if (!ItiApp.IsPreviewObjectPanel)
                 {
                     ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
                 }
@@ -724,11 +724,8 @@ namespace Seltelix.PropSheet
             {
                 num_curl.Value = 360 + num_curl.Value;
             }
-            ItiRect itiRect = null;
-            // Every selected object is cast to ItiRect, so the list must hold only text boxes.
-            foreach (ItiDrawObject iti in m_itiListRect)
+            foreach (ItiRect itiRect in m_itiListRect)
             {
-                itiRect = (ItiRect)iti;
                 itiRect.Curl = Convert.ToSingle(num_curl.Value);
             }
             ItiApp.MainFrame.Workspace.Invalidate();
@@ -763,7 +760,7 @@ namespace Seltelix.PropSheet
             }
             else
             {
-                if ((!ItiApp.IsPreviewObjectPanel))
+                if (!ItiApp.IsPreviewObjectPanel)
                 {
                     ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
                 }
@@ -798,7 +795,7 @@ namespace Seltelix.PropSheet
             }
             else
             {
-                if ((!ItiApp.IsPreviewObjectPanel))
+                if (!ItiApp.IsPreviewObjectPanel)
                 {
                     ItiUndoRedoAction.Add(ItiApp.MainFrame.Document, 0, int.MaxValue);
                 }

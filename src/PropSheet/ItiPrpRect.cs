@@ -168,7 +168,7 @@ namespace Seltelix.PropSheet
             for (int nCurrency = 0; nCurrency < "¥$£€".Length;++nCurrency)
             {
                 // Gives one entry per sign, in string order, for example "$1234".
-                this.cmbCurrency.Items.Add(Convert.ToString("¥$£€"[nCurrency] + "1234"));
+                this.cmbCurrency.Items.Add("¥$£€"[nCurrency] + "1234");
             }
             #endregion
 

@@ -343,8 +343,7 @@ namespace Seltelix.PropSheet.Commons
             {
                 if (ItiApp.MainFrame.TextEditor.State == EDITOR_STATE.EDITING)
                 {
-                    ItiEditBox _textedit = ItiApp.MainFrame.TextEditor;
-                    _textedit.Visible = false;
+                    ItiApp.MainFrame.TextEditor.Visible = false;
                 }
 
                 // An empty field on Enter restores the value captured on focus and applies
@@ -390,19 +389,19 @@ namespace Seltelix.PropSheet.Commons
             {
                 if (((Control)sender).Name == "numericX")
                 {
-                    fPrevX = Convert.ToSingle((((Control)sender).Text));
+                    fPrevX = Convert.ToSingle(((Control)sender).Text);
                 }
                 else if (((Control)sender).Name == "numericY")
                 {
-                    fPrevY = Convert.ToSingle((((Control)sender).Text));
+                    fPrevY = Convert.ToSingle(((Control)sender).Text);
                 }
                 else if (((Control)sender).Name == "numericWidth")
                 {
-                    fPrevWidth = Convert.ToSingle((((Control)sender).Text));
+                    fPrevWidth = Convert.ToSingle(((Control)sender).Text);
                 }
                 else
                 {
-                    fPrevHeight = Convert.ToSingle((((Control)sender).Text));
+                    fPrevHeight = Convert.ToSingle(((Control)sender).Text);
                 }
             }
             catch
