@@ -743,9 +743,9 @@ namespace Seltelix.PropSheet
             }
             else
             {
-                // Other objects take their caption from column 500 of the formula sheet at row
-                // Index - 1, with the quote marker turned back into a quote.
-                szCaption = Convert.ToString(sv.GetValue(itiRect.Index - 1, 500));
+                // Other objects take their caption from the formula sheet's caption column at
+                // row Index - 1, with the quote marker turned back into a quote.
+                szCaption = Convert.ToString(sv.GetValue(itiRect.Index - 1, ItiRect.CAPTION_COLUMN));
                 szCaption = szCaption.Replace("^ú^", "\"");
             }
             // Rects being edited are not listed, so a formula cannot pick its own object.
