@@ -445,13 +445,13 @@ namespace Seltelix.PropSheet
         private void tabPage_1_Enter(object sender, EventArgs e)
         {
             ItiApp.MainFrame.bIsPropertyPanelFocused = true;
-            ItiApp.MainFrame.bIsTablePanelFocused = true;    // ▣006b   
+            ItiApp.MainFrame.bIsTablePanelFocused = true;
         }
 
         private void tabPage_1_Leave(object sender, EventArgs e)
         {
             ItiApp.MainFrame.bIsPropertyPanelFocused = false;
-            ItiApp.MainFrame.bIsTablePanelFocused = false;   // ▣006b
+            ItiApp.MainFrame.bIsTablePanelFocused = false;
         }
 
         private void btnFontSizeIncrease_Click(object sender, EventArgs e)
@@ -462,8 +462,8 @@ namespace Seltelix.PropSheet
                 return;
             }
 
-            bIsUserMouseClick = true; // ▣006e
-            setComboBoxFontSize(1f, true); // ▣006e, ▣006j
+            bIsUserMouseClick = true;
+            setComboBoxFontSize(1f, true);
         }
 
         private void btnFontSizeDecrease_Click(object sender, EventArgs e)
@@ -473,8 +473,8 @@ namespace Seltelix.PropSheet
                 return;
             }
 
-            bIsUserMouseClick = true; // ▣006e
-            setComboBoxFontSize(-1f, true); // ▣006e, ▣006j
+            bIsUserMouseClick = true;
+            setComboBoxFontSize(-1f, true);
         }
 
         private void btnFontSizeIncrease_MouseDown(object sender, MouseEventArgs e)
@@ -499,7 +499,7 @@ namespace Seltelix.PropSheet
             tmTickValue.Enabled = false;
         }
 
-        private void btn_rotate_CW_Click(object sender, EventArgs e) // ▣4.0.4-008.6b ＞ add logical code to keep correct value on num_curl
+        private void btn_rotate_CW_Click(object sender, EventArgs e)
         {
             // For whole degrees this steps to the largest multiple of 90 below the current angle,
             // wrapping past 0: 0 gives -90 and then 270, 90 gives 0, 45 gives 0, 100 gives 90.
@@ -801,7 +801,7 @@ namespace Seltelix.PropSheet
                 fontSize = Convert.ToSingle(Math.Round(Convert.ToSingle(comboBoxFontSize.Text) + fIncAmount));
                 // Sizes are kept within 1 to 999: 0.3 rounds to 0 and is raised to 1, and 1000 or
                 // more drops to 999.
-                if (fontSize < 1.0f || fontSize >= 1000.0f) // ▣4.1.4-090.9h
+                if (fontSize < 1.0f || fontSize >= 1000.0f)
                 {
                     if (bMessage)
                     {
@@ -879,7 +879,7 @@ namespace Seltelix.PropSheet
             track_clarity.Enabled = bIsEnable;
         }
 
-        public void UpdateControls() // ▣4.1.4-066.1
+        public void UpdateControls()
         {
             if (ItiApp.MainFrame.TextEditor.State == EDITOR_STATE.EDITING)
             {
@@ -916,7 +916,7 @@ namespace Seltelix.PropSheet
             IsLoading = false;
 
             // During a forced label table edit, renaming is disabled whatever the selection.
-            if (ItiApp.MainFrame.ForcedEdit_LabelTable != null) // ▣4.0.4-008.6b
+            if (ItiApp.MainFrame.ForcedEdit_LabelTable != null)
             {
                 txt_name.Enabled = false;
             }
@@ -932,7 +932,7 @@ namespace Seltelix.PropSheet
             checkBoxFontSizeAutoLimit.Checked = checkBoxFontSizeAuto.Checked && checkBoxFontSizeAutoLimit.Checked;
             checkBoxFontSizeAutoLimit.Enabled = checkBoxFontSizeAuto.Checked;
 
-            label23.Enabled = label24.Enabled = numericUpDownLimitMax.Enabled = numericUpDownLimitMin.Enabled = checkBoxFontSizeAutoLimit.Checked; // ▣4.1.4-090.9h
+            label23.Enabled = label24.Enabled = numericUpDownLimitMax.Enabled = numericUpDownLimitMin.Enabled = checkBoxFontSizeAutoLimit.Checked;
 
             comboBoxField.Enabled = chk_trim.Enabled = chk_Half_Fulll_Num.Enabled =
                 (checkBoxLinkTable.CheckState == CheckState.Checked);
