@@ -1,13 +1,11 @@
 using System;
 using System.Drawing;
-using System.Reflection.Emit;
 using System.Windows.Forms;
 using FarPoint.Win.Spread;
 using Seltelix.Extension;
 using Seltelix.MainClasses;
 using Seltelix.Objects;
 using Seltelix.Properties;
-using Label = System.Windows.Forms.Label;
 
 namespace Seltelix.PropSheet
 {
