@@ -858,15 +858,6 @@ namespace Seltelix.PropSheet
             }
         }
         #endregion
-        #region Chech boxes event handlers.
-
-
-
-        #endregion
-
-        #region value conversion
-
-        #endregion
         #region Button event handlers.
         /// <summary>
         /// Rewrites the last typed character when bIsChanged is set, then marks the document as
