@@ -103,12 +103,12 @@ namespace Seltelix.PropSheet
                                             ItiApp.m_listCharset.Add(b);
 
                                             //通常
-                                            ItiFont iFw1 = ItiFont.CreateItiFont(strFontName, 8, FontStyle.Regular);
+                                            ItiFont itiFontRegular = ItiFont.CreateItiFont(strFontName, 8, FontStyle.Regular);
                                             //太字,斜体,下線,取り消し線
-                                            ItiFont iFw2 = ItiFont.CreateItiFont(strFontName, 8, FontStyle.Bold | FontStyle.Italic | FontStyle.Underline | FontStyle.Strikeout);
+                                            ItiFont itiFontStyled = ItiFont.CreateItiFont(strFontName, 8, FontStyle.Bold | FontStyle.Italic | FontStyle.Underline | FontStyle.Strikeout);
                                             // The list shows the created font's face name, not the
                                             // enumerated text.
-                                            this.comboBoxFontName.Items.Add(iFw2.lfFaceName);
+                                            this.comboBoxFontName.Items.Add(itiFontStyled.lfFaceName);
                                         }
                                         catch (Exception e)
                                         {
