@@ -197,7 +197,7 @@ namespace Seltelix.Tests
                 WindowHelper.Find<CheckBox>(frame, "chk_edit_formula").Checked = true;
                 var formula = WindowHelper.Find<TextBox>(frame, "txtFormula");
                 formula.Text = "'a^ý^b^þ^c'";
-                PressReturn(formula);
+                WindowHelper.PressEnter(formula);
                 Assert.Equal("'a\\\\b\\nc'", Rect(frame, "Sum").FormulaText);
 
                 frame.menuEditUndo_Click(null, System.EventArgs.Empty);
@@ -345,10 +345,6 @@ namespace Seltelix.Tests
                 WindowHelper.Close(frame);
             }
         }
-            private static void PressReturn(Control control)
-        {
-            WindowHelper.Raise(control, "OnKeyDown", new KeyEventArgs(Keys.Return));
-        }
 
         [Fact]
         public void SizeAndFontNameFromTheSheetReachEnteredAndLinkedTextAndBoldKeepsEachRunsSize()
@@ -366,10 +362,10 @@ namespace Seltelix.Tests
 
                 var size = WindowHelper.Find<ComboBox>(frame, "comboBoxFontSize");
                 size.Text = "28";
-                PressReturn(size);
+                WindowHelper.PressEnter(size);
                 var name = WindowHelper.Find<ComboBox>(frame, "comboBoxFontName");
                 name.Text = "Serif";
-                PressReturn(name);
+                WindowHelper.PressEnter(name);
 
                 foreach (ItiRect rect in new[] { Rect(frame, "Rect1"), Rect(frame, "Linked") })
                 {
@@ -447,7 +443,7 @@ namespace Seltelix.Tests
                 editor.SelectAll();
                 var name = WindowHelper.Find<ComboBox>(frame, "comboBoxFontName");
                 name.Text = "Serif";
-                PressReturn(name);
+                WindowHelper.PressEnter(name);
                 editor.State = EDITOR_STATE.HIDE;
 
                 Assert.Equal(new[] { 20f, 30f }, Rect(frame, "Rect1").m_listRuns.Select(run => run.m_fSize));
